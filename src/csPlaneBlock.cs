@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Speed plate. The player keeps its direction but its speed is set to accel_speed.
+/// </summary>
+public class csPlaneBlock : MonoBehaviour
+{
+	private GameObject this_pos;
+
+	private int accel_speed = 60;
+	
+	private void Awake()
+	{
+		this_pos = gameObject;
+	}
+
+	private void OnCollisionEnter(Collision colsn)
+	{
+		if (colsn.collider.tag == "PLAYER")
+		{
+			// If the ball is at rest, its direction normalizes to zero and the plate leaves it
+			// stopped.
+			Vector3 dir = colsn.rigidbody.velocity.normalized;
+			colsn.rigidbody.velocity = dir * accel_speed;
+		}
+	}
+
+	private void ReturnObject ()
+	{
+		csObjectBank.Base_Obj.plane_block.Enqueue(this_pos);
+		this_pos.SetActive(false);
+	}
+}
