@@ -159,6 +159,7 @@ public class csMoveIconManager : MonoBehaviour {
 	}
 	
 	private void Active_Skill (int temp) {
+		this_pos.FindChild("Camera/Icon_Boss/Skill_Text").SendMessage("Active", temp);
 	}
 	
 	private void Active_Point_Obj (string temp) {

@@ -1,0 +1,54 @@
+// The console host: loads the first scene, then plays frames of 1/30 s and a player's taps and keys read from standard input.
+using System;
+using System.Linq;
+using UnityEngine;
+
+static class Program
+{
+	static void Main(string[] args)
+	{
+		Scenes.Register();
+		Host.Reset(args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GAME_DATA") ?? "game-data");
+		Host.OnLog = Console.WriteLine;
+		Host.LoadScene("Title");
+
+		string line;
+		while (!Host.Quit && (line = Console.ReadLine()) != null)
+		{
+			string[] words = line.Trim().Split(' ', 2);
+			string arg = words.Length > 1 ? words[1].Trim() : "";
+			if (words[0].Length == 0 || words[0].StartsWith("#")) continue;
+			Console.WriteLine("> " + line.Trim());
+			switch (words[0])
+			{
+				case "frames": Host.Frames(int.Parse(arg)); break;
+				case "click": Find(arg)?.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); break;
+				case "press": Find(arg)?.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver); break;
+				case "release": Find(arg)?.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver); break;
+				case "key":
+					KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), arg);
+					Host.PressKey(key);
+					Host.Step();
+					Host.ReleaseKey(key);
+					break;
+				case "show": Show(arg); break;
+				default: Console.WriteLine("unknown command: " + words[0]); break;
+			}
+		}
+	}
+
+	static GameObject Find(string path)
+	{
+		GameObject g = Host.FindPath(path);
+		if (g == null) Console.WriteLine("no object " + path);
+		return g;
+	}
+
+	static void Show(string path)
+	{
+		GameObject g = Find(path);
+		if (g == null) return;
+		string text = string.Join(" | ", g.GetComponents<UILabel>().Select(l => l.text).Concat(g.GetComponents<EasyFontTextMesh>().Select(t => t.Text)));
+		Console.WriteLine(path + ": activeSelf=" + g.activeSelf + " activeInHierarchy=" + g.activeInHierarchy + (text.Length > 0 ? " text=" + text : ""));
+	}
+}
