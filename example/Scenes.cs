@@ -159,10 +159,10 @@ public static class Scenes
 		for (int i = 0; i < 5; i++)
 		{
 			Add<csNumberMove>(S + "Point_Boss/Number_Point_" + i);
-			Add<csTimeNumberMove>(S + "Time_Boss/Number_Time_" + i);
+			Add<csNumberMove>(S + "Time_Boss/Number_Time_" + i);
 			Add<csGlowIconMove>(S + "Particle_Boss/Particle_Move/Particle_" + i);
 		}
-		Add<csSizeIconMove>(S + "Size_Icon_Boss/Size_Icon");
+		Add<csNumberMove>(S + "Size_Icon_Boss/Size_Icon");
 		GameObject sub = Obj("Sub_UI");
 		sub.AddComponent<csTimerManager>();
 		sub.AddComponent<csMoveIconManager>();

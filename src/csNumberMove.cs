@@ -2,8 +2,9 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Point pop-up on Number_Point_N: Get_Number shows the text it is given (such as "-350") and
-/// hides it again after 1.5 s.
+/// Pop-up on Number_Point_N, Number_Time_N and Size_Icon: Get_Number shows the points it is given
+/// (such as "-350"), the seconds gained as "+N", or with no value just the icon, and hides it again
+/// after 1.5 s.
 /// </summary>
 public class csNumberMove : MonoBehaviour {
 
@@ -18,8 +19,12 @@ public class csNumberMove : MonoBehaviour {
 		this_ren.enabled = false;
 	}
 	
-	private void Get_Number (string temp) {
-		number_text.Text = temp;
+	private void Get_Number (object temp) {
+		if (temp is ushort) {
+			number_text.Text = "+"+temp;
+		} else if (temp != null) {
+			number_text.Text = temp.ToString();
+		}
 		this_ren.enabled = true;
 		
 		StopCoroutine("Timer");
