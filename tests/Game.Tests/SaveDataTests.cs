@@ -18,6 +18,23 @@ public class SaveDataTests
 	}
 
 	[Fact]
+	public void The_tables_load_from_resources_and_every_goal_and_skill_text_formats() {
+		Play.Fresh();
+		Load();
+		csMaster.Stage_Map_Loading();
+		for (ushort i = 1; i <= 60; i++) {
+			csMaster.Stage_Info si = csMaster.SI[i];
+			Assert.InRange(si.stage_type, 1, 2);
+			Assert.NotEmpty(string.Format(csMaster.SIT[si.goal_type], csMaster.EN[si.item], si.goal_count));
+			Assert.NotEmpty(csMaster.SMI[i].stage_map_num);
+		}
+		for (ushort i = 1; i <= 7; i++) {
+			string.Format(csMaster.CST[csMaster.CI[i].skill_type], csMaster.CI[i].skill_eff);
+			Assert.InRange(csMaster.CI[i].max_size + 1, 2, csMaster.level_eat_step.Length - 1);
+		}
+	}
+
+	[Fact]
 	public void A_first_load_makes_a_new_save_that_a_second_load_reads_back() {
 		Play.Fresh();
 		Load();
