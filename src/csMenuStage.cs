@@ -312,7 +312,7 @@ public class csMenuStage : MonoBehaviour {
 	void Quti () {
 		if (stage_info_obj.activeSelf)
 		{
-			stage_info_obj.SetActive(false);
+			Close_Info();
 		}
 		else
 		{
