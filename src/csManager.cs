@@ -95,6 +95,8 @@ public class csManager : MonoBehaviour
 		Invoke("Map_Start", 0.5f);
 		
 		csMaster.map_num = 1;
+		// The section count starts again each game (it was left from the last one).
+		csMaster.stage = 0;
 		water_free_timer = 0;
 	}
 	
