@@ -20,6 +20,9 @@ public class csEatBomb : MonoBehaviour
         this_pos.position += direction;
     }
 
+    // Eaten food is parked in the bank (DeActiveObject): stop pulling it, as csEatMagnetic does.
+    private void DeActiveObject() { Destroy(this_pos.GetComponent<csEatBomb>()); }
+
     private void ReturnObject()
     {
         Destroy(this_pos.GetComponent<csEatBomb>());

@@ -155,8 +155,9 @@ namespace UnityEngine
 		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string method) {
 			Coroutine c = new Coroutine { routine = routine, owner = owner, method = method };
 			owner.routines.Add(c);
-			routines.Add(c);
+			// As in the engine, a routine is queued where its first yield happens: routines it started meanwhile run before it.
 			Advance(c);
+			if (!c.done) routines.Add(c);
 			return c;
 		}
 		static void Advance(Coroutine c) {
