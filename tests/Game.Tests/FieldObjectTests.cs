@@ -9,7 +9,6 @@ public class FieldObjectTests
 {
 	// The game scene of stage 1 and the Level that csManager put under its first map.
 	static Transform Game() {
-		csBundleDate.Stage_Level_All.Clear();	// cached levels belong to an earlier test's engine
 		Play.Game();
 		return Play.Find("Map_Bank/This/Level").transform;
 	}

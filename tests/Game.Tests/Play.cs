@@ -14,6 +14,7 @@ static class Play
 	public static void Fresh() {
 		Scenes.Register();
 		Host.Reset(Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+		csBundleDate.Stage_Level_All.Clear();	// a new process: no level cached from an earlier test's objects
 	}
 
 	/// <summary>The tables csStartManager loads, a new save, and a started stage, as csMaster.Start_Game leaves them.</summary>
