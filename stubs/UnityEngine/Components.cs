@@ -28,18 +28,15 @@ namespace UnityEngine
 			set { slots = value; }
 		}
 		public Material material { get { return materials[0]; } set { materials[0] = value; } }
-		public Material sharedMaterial { get { return materials[0]; } set { materials[0] = value; } }
 	}
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public Vector3 angularVelocity;
 		public bool isKinematic;
-		public bool useGravity = true;
 		public void AddForce(Vector3 force) { velocity = velocity + force; }
 	}
 	public struct JointSpring { public float spring; public float damper; public float targetPosition; }
-	public class HingeJoint : Component { public JointSpring spring; public bool useSpring; }
+	public class HingeJoint : Component { public JointSpring spring; }
 
 	public class AnimationState { public float speed = 1f; public float time; public string name; }
 	public class Animation : Behaviour
@@ -48,7 +45,6 @@ namespace UnityEngine
 		public string playing;
 		public AnimationState this[string name] { get { if (!states.TryGetValue(name, out AnimationState s)) states[name] = s = new AnimationState { name = name }; return s; } }
 		public bool isPlaying { get { return playing != null; } }
-		public bool IsPlaying(string name) { return playing == name; }
 		public bool Play() { playing = "default"; return true; }
 		public bool Play(string name) { playing = name; return true; }
 		public void CrossFade(string name) { playing = name; }
@@ -60,10 +56,8 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f;
 		public bool loop;
-		public bool mute;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
-		public void PlayOneShot(AudioClip c) { }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
 	}
@@ -82,9 +76,9 @@ namespace UnityEngine
 			return transform.position + transform.rotation * v;
 		}
 	}
-	public class ParticleEmitter : Component { public bool emit; public void Emit() { } public void ClearParticles() { } }
+	public class ParticleEmitter : Component { public bool emit; }
 
-	public class ContactPoint { public Vector3 point; public Vector3 normal; public Collider thisCollider; public Collider otherCollider; }
+	public class ContactPoint { public Vector3 point; public Vector3 normal; }
 	public class Collision
 	{
 		public Collider collider;
@@ -100,7 +94,7 @@ namespace UnityEngine
 		public static Color color;
 		public static void DrawSphere(Vector3 center, float radius) { }
 	}
-	public class GUIStyle { public int fontSize; }
+	public class GUIStyle { }
 	public static class GUI
 	{
 		public static void Label(Rect position, string text) { }

@@ -9,16 +9,13 @@ namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 	public enum Space { World = 0, Self = 1 }
-	public enum HideFlags { None = 0, HideAndDontSave = 13 }
 
 	public class Object
 	{
 		internal bool destroyed;
 		string object_name = "";
 		public virtual string name { get { return object_name; } set { object_name = value; } }
-		public HideFlags hideFlags { get; set; }
-		public int GetInstanceID() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-		public override int GetHashCode() { return GetInstanceID(); }
+		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 		public override bool Equals(object other) { return other is Object o ? this == o : (other == null && destroyed); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
@@ -36,8 +33,6 @@ namespace UnityEngine
 		}
 		public static Object Instantiate(Object original) { return Runtime.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Runtime.Clone(original, position, rotation); }
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static Object FindObjectOfType(Type type) { return Runtime.SceneObjects().SelectMany(g => g.components).FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
 	}
 
 	public sealed class GameObject : Object
@@ -93,18 +88,6 @@ namespace UnityEngine
 		}
 		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
 		public T[] GetComponents<T>() where T : Component { return components.OfType<T>().Where(c => !c.destroyed).ToArray(); }
-		public T GetComponentInChildren<T>() where T : Component {
-			if (!activeInHierarchy) return null;
-			foreach (Component c in components) if (c is T && !c.destroyed) return (T)c;
-			foreach (Transform child in transform.children) { T r = child.gameObject.GetComponentInChildren<T>(); if (r != null) return r; }
-			return null;
-		}
-		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool include_inactive) where T : Component {
-			List<T> list = new List<T>();
-			Runtime.Walk(this, g => include_inactive || g.active_self, g => list.AddRange(g.GetComponents<T>()));
-			return list.ToArray();
-		}
 
 		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
@@ -140,9 +123,6 @@ namespace UnityEngine
 			}
 			return Runtime.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
-		public static GameObject FindWithTag(string tag) { return Runtime.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Runtime.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 	}
 
 	public class Component : Object
@@ -157,9 +137,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return game_object.GetComponent(type); }
 		public Component GetComponent(string type) { return game_object.GetComponent(type); }
 		public T[] GetComponents<T>() where T : Component { return game_object.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : Component { return game_object.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() where T : Component { return game_object.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool include_inactive) where T : Component { return game_object.GetComponentsInChildren<T>(include_inactive); }
 		public void SendMessage(string method) { game_object.SendMessage(method); }
 		public void SendMessage(string method, object value) { game_object.SendMessage(method, value); }
 		public void SendMessage(string method, SendMessageOptions options) { game_object.SendMessage(method, options); }
@@ -203,20 +180,13 @@ namespace UnityEngine
 	}
 	public class YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started, registered;
 		internal List<Coroutine> routines = new List<Coroutine>();
 
-		public static void print(object message) { Debug.Log(message); }
-		public void Invoke(string method, float time) { Runtime.invokes.Add(new Runtime.Invocation { target = this, method = method, at = Time.time + time, repeat = -1 }); }
-		public void InvokeRepeating(string method, float time, float rate) { Runtime.invokes.Add(new Runtime.Invocation { target = this, method = method, at = Time.time + time, repeat = rate }); }
-		public void CancelInvoke() { Runtime.invokes.RemoveAll(i => i.target == (object)this); }
-		public void CancelInvoke(string method) { Runtime.invokes.RemoveAll(i => i.target == (object)this && i.method == method); }
-		public bool IsInvoking(string method) { return Runtime.invokes.Any(i => i.target == (object)this && i.method == method); }
+		public void Invoke(string method, float time) { Runtime.invokes.Add(new Runtime.Invocation { target = this, method = method, at = Time.time + time }); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Runtime.Start(this, routine, null); }
 		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
@@ -227,8 +197,6 @@ namespace UnityEngine
 		}
 		public void StopCoroutine(string method) { foreach (Coroutine c in routines.Where(c => c.method == method)) c.done = true; }
 		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in routines.Where(c => c.routine == routine)) c.done = true; }
-		public void StopAllCoroutines() { foreach (Coroutine c in routines) c.done = true; }
-		public bool useGUILayout { get; set; }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -256,8 +224,6 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
-		public void DetachChildren() { foreach (Transform c in children.ToList()) c.parent = null; }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parent_t) if (t == p) return true; return false; }
 
 		public Transform Find(string path) { return Lookup(path, true); }
 		public Transform FindChild(string path) { return Lookup(path, true); }
@@ -292,7 +258,7 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
@@ -307,9 +273,5 @@ namespace UnityEngine
 			if (relative_to == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
 		}
 		public void Rotate(float x, float y, float z, Space relative_to) { Rotate(new Vector3(x, y, z), relative_to); }
-		public void LookAt(Transform target) { LookAt(target.position); }
-		public void LookAt(Vector3 point) { Vector3 d = point - position; if (d != Vector3.zero) rotation = Quaternion.LookRotation(d); }
-		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 	}
 }

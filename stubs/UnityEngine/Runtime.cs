@@ -48,7 +48,7 @@ namespace UnityEngine
 
 	internal static class Runtime
 	{
-		internal class Invocation { public MonoBehaviour target; public string method; public float at; public float repeat; }
+		internal class Invocation { public MonoBehaviour target; public string method; public float at; }
 		internal static readonly List<GameObject> roots = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
@@ -133,7 +133,7 @@ namespace UnityEngine
 			if (Time.timeScale > 0) foreach (MonoBehaviour mb in list) if (Runs(mb) && mb.started) Call(mb, "FixedUpdate");
 			foreach (MonoBehaviour mb in list) if (Runs(mb) && mb.started) Call(mb, "Update");
 			foreach (Invocation inv in invokes.Where(i => i.at <= Time.time).ToList()) {
-				if (inv.repeat >= 0) inv.at += Math.Max(inv.repeat, 0.0001f); else invokes.Remove(inv);
+				invokes.Remove(inv);
 				if (!inv.target.destroyed) Call(inv.target, inv.method);
 			}
 			StepRoutines();

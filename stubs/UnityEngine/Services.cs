@@ -11,14 +11,13 @@ namespace UnityEngine
 	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
 	public enum SystemLanguage { Chinese = 6, English = 10, Unknown = 42 }
 	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, A = 97, D = 100, S = 115, W = 119, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Menu = 319 }
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
-		public Touch(int finger_id, Vector2 position, TouchPhase phase) { fingerId = finger_id; this.position = position; this.phase = phase; }
+		public Touch(Vector2 position, TouchPhase phase) { this.position = position; this.phase = phase; }
 	}
 
 	public static class Time
@@ -26,17 +25,13 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get; private set; }
 		internal static float level_load;
 		public static float timeSinceLevelLoad { get { return time - level_load; } }
 		internal static void Advance(float dt) {
 			deltaTime = dt * timeScale;
 			time += deltaTime;
-			realtimeSinceStartup += dt;
-			frameCount++;
 		}
-		internal static void Reset() { timeScale = 1f; deltaTime = 0f; time = 0f; realtimeSinceStartup = 0f; frameCount = 0; level_load = 0f; }
+		internal static void Reset() { timeScale = 1f; deltaTime = 0f; time = 0f; level_load = 0f; }
 	}
 
 	public static class Input
@@ -66,7 +61,6 @@ namespace UnityEngine
 		internal static LogCallback log_callback;
 		public static int targetFrameRate { get; set; } = -1;
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.Chinese; } }
-		public static string loadedLevelName { get { return Host.Scene; } }
 		public static string temporaryCachePath {
 			get { string p = Path.Combine(Host.DataFolder, "cache"); Directory.CreateDirectory(p); return p; }
 		}
@@ -77,22 +71,19 @@ namespace UnityEngine
 			Runtime.pending_load = op;
 			return op;
 		}
-		public static void LoadLevel(string name) { LoadLevelAsync(name); }
 	}
 
 	public static class Screen
 	{
 		public static int width { get; private set; } = 1280;
 		public static int height { get; private set; } = 720;
-		public static bool fullScreen { get; set; }
 		public static int sleepTimeout { get; set; }
-		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+		public static void SetResolution(int w, int h, bool full) { width = w; height = h; }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Write(message, LogType.Log, ""); }
-		public static void LogWarning(object message) { Write(message, LogType.Warning, "Warning: "); }
 		public static void LogError(object message) { Write(message, LogType.Error, "Error: "); }
 		static void Write(object message, LogType type, string prefix) {
 			string text = message == null ? "Null" : message.ToString();
@@ -135,13 +126,9 @@ namespace UnityEngine
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int default_value) { return Values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : default_value; }
 		public static void SetInt(string key, int value) { Values[key] = value.ToString(CultureInfo.InvariantCulture); }
-		public static float GetFloat(string key, float default_value) { return Values.TryGetValue(key, out string v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : default_value; }
-		public static void SetFloat(string key, float value) { Values[key] = value.ToString(CultureInfo.InvariantCulture); }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string default_value) { return Values.TryGetValue(key, out string v) ? v : default_value; }
 		public static void SetString(string key, string value) { Values[key] = value; }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteAll() { Values.Clear(); }
 		public static void Save() { File.WriteAllLines(File_Path, Values.Select(kv => kv.Key + "\t" + kv.Value)); }
 	}
 
