@@ -191,7 +191,8 @@ namespace UnityEngine
 					.Where(m => m.Name == name && m.GetParameters().Length <= 1 && !list.Any(x => x.GetBaseDefinition() == m.GetBaseDefinition())));
 			return methods[(type, name)] = list.ToArray();
 		}
-		internal static void Call(MonoBehaviour mb, string name) { CallWith(mb, name, null, out _); }
+		// A life-cycle call; an IEnumerator one (such as IEnumerator Start) runs as a coroutine.
+		internal static void Call(MonoBehaviour mb, string name) { if (CallWith(mb, name, null, out _) is IEnumerator e) Start(mb, e, name); }
 		internal static object CallWith(MonoBehaviour mb, string name, object value, out bool found) {
 			MethodInfo[] candidates = Methods(mb.GetType(), name);
 			found = candidates.Length > 0;
@@ -204,16 +205,10 @@ namespace UnityEngine
 			ParameterInfo[] ps = m.GetParameters();
 			object[] args = ps.Length == 0 ? null : new[] { value ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) };
 			try {
-				object r = m.Invoke(mb, args);
-				if (r is IEnumerator e && (name != "StartCoroutine")) {
-					if (m.ReturnType == typeof(IEnumerator) && IsEngineMessage(name)) Start(mb, e, name);
-					else return e;
-				}
-				return r;
+				return m.Invoke(mb, args);
 			}
 			catch (TargetInvocationException e) { Report(e.InnerException); return null; }
 		}
-		static bool IsEngineMessage(string name) { return name == "Start" || name.StartsWith("On"); }
 		static bool Fits(MethodInfo m, object value) {
 			ParameterInfo[] ps = m.GetParameters();
 			if (ps.Length == 0) return true;
@@ -248,7 +243,7 @@ namespace UnityEngine
 			}
 			else if (obj is Component c && !(c is Transform)) {
 				if (c is MonoBehaviour mb && mb.awoken) {
-					if (mb.enabled && g_live(mb)) Call(mb, "OnDisable");
+					if (mb.enabled && mb.gameObject.live) Call(mb, "OnDisable");
 					Call(mb, "OnDestroy");
 				}
 				c.destroyed = true;
@@ -256,7 +251,6 @@ namespace UnityEngine
 			}
 			else obj.destroyed = true;
 		}
-		static bool g_live(Component c) { return c.gameObject.live; }
 
 		internal static Object Asset(string path, Func<Object> make) {
 			if (!assets.TryGetValue(path, out Object a) || a.destroyed) assets[path] = a = make();
