@@ -1086,7 +1086,7 @@ public class csMaster : MonoBehaviour {
             temp.open_ok = 1;
             SI[(ushort)(stage_num + 1)] = temp;
             Player_Info temp2 = PI;
-            temp2.coin_count += SI[stage_num].clear_reward;
+            temp2.coin_count += temp_result.reward_count;
             PI = temp2;
         }
         else {

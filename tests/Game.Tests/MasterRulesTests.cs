@@ -105,10 +105,12 @@ public class MasterRulesTests
 		Assert.Equal(1, csMaster.SI[2].open_ok);
 		Assert.Equal(2, csMaster.SI[1].pearl_count);
 
+		coins = csMaster.PI.coin_count;
 		csMaster.timer = 1;
 		csMaster.Stage_Result_Get();
 		Assert.Equal(0, csMaster.stage_result_info.pearl_count);
 		Assert.Equal(30, csMaster.stage_result_info.reward_count);
+		Assert.Equal(coins + 30, csMaster.PI.coin_count);
 		Assert.Equal(2, csMaster.SI[1].pearl_count);
 
 		csMaster.timer = -1;
