@@ -179,6 +179,8 @@ namespace UnityEngine
 				if (c.waiting_for != null && !c.waiting_for.done) continue;
 				if (c.waiting_load != null && !c.waiting_load.isDone) continue;
 				Advance(c);
+				// As in the engine, a routine resumes in the order of its latest yield.
+				if (!c.done) { routines.Remove(c); routines.Add(c); }
 			}
 		}
 

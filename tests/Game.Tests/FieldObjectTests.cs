@@ -230,6 +230,42 @@ public class FieldObjectTests
 	}
 
 	[Fact]
+	public void Hidden_button_and_hidden_teleport_link_the_pieces_they_spawn_and_a_press_shows_them() {
+		Transform level = Game();
+		foreach (Queue<GameObject> pool in new[] { csObjectBank.Base_Obj.button_hide, csObjectBank.Base_Obj.hide_teleport })
+			foreach (GameObject b in pool) b.transform.Find("Button/m_mob_button");
+		Prefab(csObjectBank.Base_Obj.button_hide, "FIELD_OBJECT", typeof(csSwitchZone_3));
+		Prefab(csObjectBank.Base_Obj.hide_teleport, "FIELD_OBJECT", typeof(csSwitchZone_4));
+		Prefab(csObjectBank.Base_Obj.accelerator, "FIELD_OBJECT", typeof(csAccelerator));
+		Prefab(csObjectBank.Base_Obj.blackhole, "FIELD_OBJECT", typeof(csBlackHole));
+		// The level holds each set-up with its placeholders, named as the pieces they spawn.
+		GameObject Boss(Type script, params (string name, int num)[] parts) {
+			GameObject boss = new GameObject(script.Name);
+			boss.transform.parent = level;
+			for (int i = 0; i < parts.Length; i++) Gen(boss.transform, parts[i].num, new Vector3(i * 4, 0, 20)).name = parts[i].name;
+			boss.AddComponent(script);
+			return boss;
+		}
+		GameObject button = csObjectBank.Base_Obj.button_hide.Peek(), accel = csObjectBank.Base_Obj.accelerator.Peek();
+		Boss(typeof(csHideButtonBoss), ("Accelerator", 3), ("Button_Hide", 20)).SendMessage("Starting");
+		GameObject teleport = csObjectBank.Base_Obj.hide_teleport.Peek(), black = csObjectBank.Base_Obj.blackhole.Peek(), white = csObjectBank.Base_Obj.whitehole.Peek();
+		Boss(typeof(csHideTeleportBoss), ("Button_Hide", 37), ("BlackHole", 16), ("WhiteHole", 17)).SendMessage("Starting");
+		Host.Frames(6);
+		Assert.False(Play.Logged("Hide_Object has no receiver") || Play.Logged("WhiteHole has no receiver"));
+		Assert.All(new[] { button, accel, teleport, black, white }, g => Assert.Same(level, g.transform.parent));
+		Assert.All(new[] { accel, black, white }, g => Assert.False(g.activeSelf));
+
+		button.SendMessage("OnTriggerEnter", Player.collider);
+		Assert.True(accel.activeSelf);
+		Assert.True(accel.transform.Find("m_mob_0029").renderer.enabled);	// the hidden accelerator's colour
+		teleport.SendMessage("OnTriggerEnter", Player.collider);
+		Assert.True(black.activeSelf && white.activeSelf);
+		black.SendMessage("OnTriggerEnter", Player.collider);
+		Host.Frames(40);
+		Assert.Equal(white.transform.position, Player.transform.position);
+	}
+
+	[Fact]
 	public void Goal_pulls_the_player_in_and_ends_the_stage() {
 		Transform level = Game();
 		Prefab(csObjectBank.Base_Obj.goal, "FIELD_OBJECT", typeof(csGoal));
