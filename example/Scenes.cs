@@ -74,7 +74,7 @@ public static class Scenes
 		}
 		chara.AddComponent<csMenuCharacter>();
 
-		// Pop-ups start hidden; each closes by Pop_Choice(100). Paid offers have no buy button but premium's (Send_Bill).
+		// Pop-ups start hidden; each closes by Pop_Choice(100). A paid offer's buy button sends its bill number through Send_Bill.
 		foreach (string pop in new[] { "Coin_1000_Get", "Coin_5000_Get", "Coin_10000_Get", "Coin_Shortage_1000", "Coin_Shortage_5000",
 			"Water_Get", "Water_Shortage", "Premium_Get", "Character_Get", "Stage_Get", "World_Get", "Water_Free",
 			"Water_30_Get", "Water_60_Get", "Water_Premium", "Quit_Pop" })
@@ -86,8 +86,12 @@ public static class Scenes
 		Click(P + "Coin_Shortage_5000/Get_Button", menu, "Pop_Coin");
 		Click(P + "Water_Shortage/Get_Button", menu, "Water_Get_Pop");
 		Click(P + "Water_Free/Get_Button", menu, "Water_Free");
-		Click(P + "Water_30_Get/Get_Button", menu, "Water_Min_Get", 1);
-		Click(P + "Water_60_Get/Get_Button", menu, "Water_Min_Get", 2);
+		Click(P + "Coin_1000_Get/Get_Button", menu, "Send_Bill", 1);
+		Click(P + "Coin_5000_Get/Get_Button", menu, "Send_Bill", 2);
+		Click(P + "Coin_10000_Get/Get_Button", menu, "Send_Bill", 3);
+		Click(P + "Water_Get/Get_Button", menu, "Send_Bill", 4);
+		Click(P + "Water_30_Get/Get_Button", menu, "Send_Bill", 5);
+		Click(P + "Water_60_Get/Get_Button", menu, "Send_Bill", 7);
 		Click(P + "Stage_Get/Get_Button", menu, "Stage_Get");
 		Click(P + "World_Get/Get_Button", menu, "World_Get", 1);
 		Click(P + "Quit_Pop/Get_Button", menu, "Quit_Active");

@@ -165,6 +165,34 @@ public class OfferTests
 	}
 
 	[Fact]
+	public void Coin_packs_water_and_a_water_window_are_billed_by_their_buy_buttons_and_granted_only_when_paid() {
+		Menu(56, 0);	// opens with the doubled coin offer
+		csMaster.Player_Info pi = csMaster.PI;
+		pi.water_count = 1;
+		csMaster.PI = pi;
+		csMaster.Free_Save();
+		foreach (var (choice, pop, bill) in new[] { (2, "Coin_1000_Get", 1), (18, "Coin_10000_Get", 3), (3, "Water_Get", 4), (15, "Water_30_Get", 5) }) {
+			Play.Find("Menu").SendMessage("Pop_Choice", choice);
+			string save = Save();
+			Tap(P + pop + "/Get_Button");
+			Assert.True(Play.Logged("MiguSDKBilling.Pay " + bill + " unpaid"));
+			Assert.True(Play.Shown(P + pop));
+			Assert.Equal(save, Save());
+			try {
+				MiguSDKBilling.paid = true;
+				Tap(P + pop + "/Get_Button");
+			} finally {
+				MiguSDKBilling.paid = false;
+			}
+			Assert.False(Play.Shown(P + pop));
+		}
+		csMaster.Player_Load();
+		Assert.Equal(pi.coin_count + 11000, csMaster.PI.coin_count);
+		Assert.Equal(5, csMaster.PI.water_count);
+		Assert.Equal(1, csMaster.PI.water_30_free);
+	}
+
+	[Fact]
 	public void A_paid_continue_waits_on_the_sdk_the_countdown_resumes_when_unpaid_and_goes_on_when_paid() {
 		MiguSDKBilling.paid = false;
 		Play.Game();
