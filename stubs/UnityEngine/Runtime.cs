@@ -155,9 +155,7 @@ namespace UnityEngine
 		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string method) {
 			Coroutine c = new Coroutine { routine = routine, owner = owner, method = method };
 			owner.routines.Add(c);
-			// As in the engine, a routine is queued where its first yield happens: routines it started meanwhile run before it.
 			Advance(c);
-			if (!c.done) routines.Add(c);
 			return c;
 		}
 		static void Advance(Coroutine c) {
@@ -170,6 +168,9 @@ namespace UnityEngine
 			c.waiting_for = y as Coroutine;
 			c.waiting_load = y as AsyncOperation;
 			if (y is IEnumerator nested) c.waiting_for = Start(c.owner, nested, null);
+			// As in the engine, a routine resumes in the order of its latest yield: routines it started meanwhile run before it.
+			routines.Remove(c);
+			routines.Add(c);
 		}
 		static void Finish(Coroutine c) { c.done = true; c.owner.routines.Remove(c); routines.Remove(c); }
 		static void StepRoutines() {
@@ -179,8 +180,6 @@ namespace UnityEngine
 				if (c.waiting_for != null && !c.waiting_for.done) continue;
 				if (c.waiting_load != null && !c.waiting_load.isDone) continue;
 				Advance(c);
-				// As in the engine, a routine resumes in the order of its latest yield.
-				if (!c.done) { routines.Remove(c); routines.Add(c); }
 			}
 		}
 
