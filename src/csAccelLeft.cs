@@ -24,6 +24,7 @@ public class csAccelLeft : MonoBehaviour
 
 		acc_0.enabled = true;
 		active_ren.enabled = false;
+		real_acc_active = true;
 		acc_active = false;
 	}
 
@@ -115,8 +116,8 @@ public class csAccelLeft : MonoBehaviour
 	void ReturnObject()
 	{
 		acc_active = false;
-		// Cleared so the next Update resets the renderers to match the touch state.
-		real_acc_active =false;
+		// Set with the gray arrow shown, so the next Update lights the orange one if the bar is held.
+		real_acc_active =true;
 		acc_0.enabled = true;
 		active_ren.enabled = false;
 		// Enqueued before deactivation; the pool owns the object again from here.

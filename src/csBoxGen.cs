@@ -54,6 +54,7 @@ public class csBoxGen : MonoBehaviour
 
 	void Instant(object[] args)
 	{
+		timer = 0;
 		start_vec_pos = this_pos.position;
 		end_vec_pos = (Vector3) args[1];
 		

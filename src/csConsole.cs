@@ -54,7 +54,11 @@ public class csConsole : MonoBehaviour
 
     void HandleLog(string logString, string stackTrace, LogType type)
     {
-        // No bound check: the 10000-entry array holds 9980 messages.
+        // The array doubles when full, so every message is kept.
+        if (log_num == log.Length)
+        {
+            System.Array.Resize(ref log, log.Length * 2);
+        }
         log[log_num] = logString;
         log_num++;
     }

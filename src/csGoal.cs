@@ -74,8 +74,8 @@ public class csGoal : MonoBehaviour {
 
 		yield return new WaitForSeconds(1f);
 
-		Destroy(eff_0);
-		Destroy(eff_1);
+		eff_0.SetActive(false);
+		eff_1.SetActive(false);
 
 		csAudioController.Effect_Control("hellolapiki_eff_whitehole001");
 
@@ -90,6 +90,8 @@ public class csGoal : MonoBehaviour {
 	{
 		suction_active = false;
 		this_pos.collider.enabled = true;
+		eff_0.SetActive(true);
+		eff_1.SetActive(true);
 
 		csObjectBank.Base_Obj.goal.Enqueue(gameObject);
 		gameObject.SetActive(false);

@@ -209,6 +209,9 @@ public class csMaster : MonoBehaviour {
                 count2 = count_temp;
             }
         }
+        Stage_Map_info last = new Stage_Map_info();
+        last.stage_map_num = map.ToArray();
+        SMI[count] = last;
     }
     public static void Base_Info_Loading() {
         Item_Info temp_item_0 = new Item_Info();

@@ -416,7 +416,7 @@ public class csObjectBank : MonoBehaviour
                 // The cache key includes the world number, so the same stage number in different
                 // worlds gets separate cache entries.
                 if (csBundleDate.Stage_Level_All.ContainsKey(_name) == false)
-                    csBundleDate.Stage_Level_All[_name] = Resources.Load("Models/Stage_1/Stage_" + csMaster.stage_num + "/Stage_1_" + 
+                    csBundleDate.Stage_Level_All[_name] = Resources.Load("Models/Stage_" + csMaster.world_num + "/Stage_" + csMaster.stage_num + "/Stage_" + csMaster.world_num + "_" + 
                                                                                        csMaster.stage_num + "_" + (i)) as GameObject;   
 
                 _m1.level = csBundleDate.Stage_Level_All[_name];
@@ -446,7 +446,7 @@ public class csObjectBank : MonoBehaviour
                     string _name = "Stage_" + csMaster.world_num + "_" + csMaster.stage_num + "_" + (i);
 
                     if (csBundleDate.Stage_Level_All.ContainsKey(_name) == false)
-                        csBundleDate.Stage_Level_All[_name] = Resources.Load("Models/Stage_1/Stage_" + csMaster.stage_num + "/Stage_1_" + 
+                        csBundleDate.Stage_Level_All[_name] = Resources.Load("Models/Stage_" + csMaster.world_num + "/Stage_" + csMaster.stage_num + "/Stage_" + csMaster.world_num + "_" + 
                                                                                            csMaster.stage_num + "_" + (i)) as GameObject;  
 
                     _m1.level = csBundleDate.Stage_Level_All[_name];

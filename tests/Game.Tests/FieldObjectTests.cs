@@ -270,6 +270,7 @@ public class FieldObjectTests
 		Transform level = Game();
 		Prefab(csObjectBank.Base_Obj.goal, "FIELD_OBJECT", typeof(csGoal));
 		GameObject goal = Spawn(level, csObjectBank.Base_Obj.goal, 74, new Vector3(0, 0, 3));
+		GameObject eff = goal.transform.Find("Black_Hole_Eff_1").gameObject;
 		goal.SendMessage("OnTriggerEnter", Player.collider);
 		Host.Frames(2);
 		Assert.Equal(new Vector3(0, 0, 60), Player.rigidbody.velocity);
@@ -278,10 +279,13 @@ public class FieldObjectTests
 		Assert.True(csMaster.stage_clear);
 		Assert.False(Player.collider.enabled);
 		Assert.False(goal.collider.enabled);
+		Assert.False(eff.activeSelf);
 
 		goal.SendMessage("ReturnObject");
 		Assert.Contains(goal, csObjectBank.Base_Obj.goal);
 		Assert.True(goal.collider.enabled);
+		Assert.Same(eff, goal.transform.Find("Black_Hole_Eff_1").gameObject);	// the reused goal shows its effects again
+		Assert.True(eff.activeSelf);
 	}
 
 	[Fact]

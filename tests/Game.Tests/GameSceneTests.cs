@@ -192,6 +192,16 @@ public class FlipperTests
 		Host.Step();
 		Assert.True(gray.enabled);
 		Assert.False(orange.enabled);
+
+		// A pad placed, or returned to its pool and taken out again, while the bar is held lights at once.
+		Host.PressKey(KeyCode.LeftArrow);
+		GameObject placed = new GameObject("Accel_Left");
+		placed.AddComponent<csAccelLeft>();
+		pad.SendMessage("ReturnObject");
+		pad.SetActive(true);
+		Host.Step();
+		Assert.True(orange.enabled);
+		Assert.True(placed.transform.Find("arrow_L_orange").renderer.enabled);
 	}
 }
 
@@ -459,6 +469,9 @@ public class DebugOverlayTests
 			string[] lines = File.ReadAllLines("logdata.txt");
 			Assert.Contains("Key_New", lines);
 			Assert.Contains("in game", lines);
+			for (int i = 0; i < 10000; i++) Debug.Log("line " + i);
+			console.SendMessage("Text");
+			Assert.Contains("line 9999", File.ReadAllLines("logdata.txt"));
 		}
 		finally { Directory.SetCurrentDirectory(dir); }
 		Assert.InRange(Play.Find("FPS").GetComponent<csFPS>().lastFPS, 30, 31);
