@@ -190,20 +190,20 @@ public class csCannon : MonoBehaviour {
 
 				barrel_pos.Rotate(0f, angle * csObjectBank.time_delta_time * arrow_speed, 0f);
 
-				// Fire resets the timer and clears cannon_active, so only the first of these
-				// checks fires in a given frame.
+				// Fire resets the timer and clears cannon_active; the checks are chained, so only the
+				// first of them fires in a given frame.
 				if (timer >= auto_fire)
 				{
 					Fire();
 				}
-				if (Input.touchCount > 0)
+				else if (Input.touchCount > 0)
 				{
 					if (Input.GetTouch(0).phase == TouchPhase.Began)
 					{
 						Fire();
 					}
 				}
-				if (Input.GetKeyDown (KeyCode.UpArrow))
+				else if (Input.GetKeyDown (KeyCode.UpArrow))
 				{
 					Fire();
 				}
@@ -236,9 +236,9 @@ public class csCannon : MonoBehaviour {
 
 			if (timer <= 2f)
 			{
-				// Stage 2 starts with timer at 0, so (timer - 1) * 6 begins at -12 and is clamped
-				// at the first frame. It reaches 0 at 2 s, and y is then fixed to 0.
-				this_pos.localPosition = new Vector3(this_pos.localPosition.x, -6f + (timer - 1f) * 6f, this_pos.localPosition.z);
+				// Stage 2 starts with timer at 0; (timer - 1) is clamped to 0..1, so the cannon stays at
+				// -6 for 1 s and then rises. It reaches 0 at 2 s, and y is then fixed to 0.
+				this_pos.localPosition = new Vector3(this_pos.localPosition.x, -6f + Mathf.Clamp(timer - 1f, 0f, 1f) * 6f, this_pos.localPosition.z);
 			}
 			else
 			{

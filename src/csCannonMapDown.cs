@@ -145,14 +145,14 @@ public class csCannonMapDown : MonoBehaviour {
 				{
 					Fire();
 				}
-				if (Input.touchCount > 0)
+				else if (Input.touchCount > 0)
 				{
 					if (Input.GetTouch(0).phase == TouchPhase.Began)
 					{
 						Fire();
 					}
 				}
-				if (Input.GetKeyDown (KeyCode.UpArrow))
+				else if (Input.GetKeyDown (KeyCode.UpArrow))
 				{
 					Fire();
 				}

@@ -404,13 +404,12 @@ public class csMenuManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Before any coin purchase this opens the 1000 pack directly without clearing other pop-ups or
-	/// setting pop_num.
+	/// Before any coin purchase this opens the 1000 pack, which Pop_Choice(2) shows then.
 	/// </summary>
 	void Pop_Coin () {
 		if (csMaster.PI.coin_buy_ok == 0)
 		{
-			coin_1000_get.SetActive(true);
+			Pop_Choice(2);
 		}
 		else
 		{

@@ -97,7 +97,7 @@ public class csPlayerBoss : MonoBehaviour {
 						tail_direction = true;
 					}
 				}
-				player_tail_pos.localEulerAngles = new Vector3(player_tail_pos.localEulerAngles.x, 270f + tail_angle, player_tail_pos.localEulerAngles.x);
+				player_tail_pos.localEulerAngles = new Vector3(player_tail_pos.localEulerAngles.x, 270f + tail_angle, player_tail_pos.localEulerAngles.z);
 			}
 			break;
 			
