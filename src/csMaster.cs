@@ -37,7 +37,12 @@ public class csMaster : MonoBehaviour {
 
         public ushort coin_double;
 
-        public ushort water_30_free;        public ushort water_30_free_5sec;        public ushort water_60_free;        public ushort water_60_free_5sec;        public ushort water_free_day;        public ushort water_freetime_first;
+        public ushort water_30_free;
+        public ushort water_30_free_5sec;
+        public ushort water_60_free;
+        public ushort water_60_free_5sec;
+        public ushort water_free_day;
+        public ushort water_freetime_first;
 
         public ushort coin_buy_ok;
         public ushort water_buy_ok;
