@@ -192,14 +192,14 @@ public class csMaster : MonoBehaviour {
         XmlNodeList Map_Num = document.GetElementsByTagName("Map_Num");
 
         ushort count = 1;
-        ushort count2 = 1;
-        ushort count_temp = 1;
+        ushort map_stage = 1;
+        ushort row_stage = 1;
         List<ushort> map = new List<ushort>();
         for (ushort i = 0; i < Stage_Num.Count; i++) {
-            count_temp = ushort.Parse(Stage_Num[i].InnerText);
-            if (count2 == count_temp) {
+            row_stage = ushort.Parse(Stage_Num[i].InnerText);
+            if (map_stage == row_stage) {
                 map.Add(ushort.Parse(Map_Num[i].InnerText));
-                count2 = count_temp;
+                map_stage = row_stage;
             }
             else {
                 Stage_Map_info temp = new Stage_Map_info();
@@ -211,7 +211,7 @@ public class csMaster : MonoBehaviour {
                 map.Clear();
                 count++;
                 map.Add(ushort.Parse(Map_Num[i].InnerText));
-                count2 = count_temp;
+                map_stage = row_stage;
             }
         }
         Stage_Map_info last = new Stage_Map_info();
@@ -1042,24 +1042,24 @@ public class csMaster : MonoBehaviour {
             uint temp_time_1 = (uint)SI[stage_num].time_1;
             uint temp_time_2 = temp_time_1 + SI[stage_num].time_2;
             uint temp_time_3 = temp_time_2 + SI[stage_num].time_3;
-            ushort temp_time = 0;
+            ushort this_pearl = 0;
             if (timer < temp_time_1) {
-                temp_time = 0;
+                this_pearl = 0;
             }
             else if (timer > temp_time_1 && timer <= temp_time_2) {
-                temp_time = 1;
+                this_pearl = 1;
             }
             else if (timer > temp_time_2 && timer <= temp_time_3) {
-                temp_time = 2;
+                this_pearl = 2;
             }
             else if (timer > temp_time_3) {
-                temp_time = 3;
+                this_pearl = 3;
             }
 
             Stage_Result_Info temp_result = new Stage_Result_Info();
             temp_result.clear_ok = 1;
             temp_result.this_time = (uint)(timer_stage * 10);
-            temp_result.pearl_count = temp_time;
+            temp_result.pearl_count = this_pearl;
             if (SI[stage_num].clear_ok == 1) {
                 temp_result.reward_count = 30;
             }
@@ -1068,10 +1068,10 @@ public class csMaster : MonoBehaviour {
             }
             stage_result_info = temp_result;
 
-            if (SI[stage_num].pearl_count <= temp_time) {
-                temp_result.pearl_count = temp_time;
+            if (SI[stage_num].pearl_count <= this_pearl) {
+                temp_result.pearl_count = this_pearl;
             }
-            else if (SI[stage_num].pearl_count > temp_time) {
+            else if (SI[stage_num].pearl_count > this_pearl) {
                 temp_result.pearl_count = SI[stage_num].pearl_count;
             }
             Stage_Info temp_info = SI[stage_num];
