@@ -38,14 +38,14 @@ public class csConsole : MonoBehaviour
         if (debug_check == true)
         {
 
-            int count_temp = 0;
+            int y_offset = 0;
             int data_count = 0;
 
             for (; data_count < 20; data_count++)
             {
-                GUI.Label(new Rect(50, 50 + count_temp, Screen.width, 25), log[log_num - 19 + data_count], guistyle_0);
+                GUI.Label(new Rect(50, 50 + y_offset, Screen.width, 25), log[log_num - 19 + data_count], guistyle_0);
 
-                count_temp += 20;
+                y_offset += 20;
             }
 
             data_count = 0;
