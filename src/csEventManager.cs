@@ -80,8 +80,7 @@ public class csEventManager : MonoBehaviour
 		
 		// The goal template from SIT is filled with the item name as {0} and the goal count as
 		// {1}; the stage index selects both.
-		string temp_text = string.Format(csMaster.SIT[csMaster.SI[csMaster.stage_num].goal_type], csMaster.EN[csMaster.SI[csMaster.stage_num].item], csMaster.SI[csMaster.stage_num].goal_count);
-		stage_text.text = temp_text;
+		stage_text.text = string.Format(csMaster.SIT[csMaster.SI[csMaster.stage_num].goal_type], csMaster.EN[csMaster.SI[csMaster.stage_num].item], csMaster.SI[csMaster.stage_num].goal_count);
 		
 		csObjectBank.no_click_col.enabled = false;
 		
