@@ -166,8 +166,8 @@ public class csMoveObj_1 : MonoBehaviour
         float size = this_pos.localScale.x;
         // 0.017453292 converts degrees to radians. At angle_y 0 with distance 3 and scale 1, pos_x
         // is -3 and pos_z is 0, so target_b is 3 units toward -x.
-        float pos_x = -Mathf.Cos(0.017453292f * angle_y) * move_distance * size;
-        float pos_z = Mathf.Sin(0.017453292f * angle_y) * move_distance * size;
+        float pos_x = -Mathf.Cos(Mathf.Deg2Rad * angle_y) * move_distance * size;
+        float pos_z = Mathf.Sin(Mathf.Deg2Rad * angle_y) * move_distance * size;
         target_a = this_pos.position;
         target_b = new Vector3(target_a.x + pos_x, target_a.y, target_a.z + pos_z);
        
@@ -292,8 +292,8 @@ public class csMoveObj_2 : MonoBehaviour
         // span times scale.
         angle_y = this_pos.eulerAngles.y;
         float size = this_pos.localScale.x;
-        float pos_x = -Mathf.Cos(0.017453292f * angle_y) * 6 * size;
-        float pos_z = Mathf.Sin(0.017453292f * angle_y) * 6 * size;
+        float pos_x = -Mathf.Cos(Mathf.Deg2Rad * angle_y) * 6 * size;
+        float pos_z = Mathf.Sin(Mathf.Deg2Rad * angle_y) * 6 * size;
         target_a = this_pos.position;
         target_b = new Vector3(target_a.x + pos_x, target_a.y, target_a.z + pos_z);
 
@@ -407,8 +407,8 @@ public class csMoveObj_3 : MonoBehaviour
     {
         float distance = Random.Range(4f, 7f);
         angle_y += Random.Range(-5f, 5f);
-        float pos_x = -Mathf.Cos(0.017453292f * angle_y) * distance;
-        float pos_z = Mathf.Sin(0.017453292f * angle_y) * distance;
+        float pos_x = -Mathf.Cos(Mathf.Deg2Rad * angle_y) * distance;
+        float pos_z = Mathf.Sin(Mathf.Deg2Rad * angle_y) * distance;
         Vector3 target_a = this_pos.position;
         target_b = new Vector3(target_a.x + pos_x, target_a.y, target_a.z + pos_z);
         // This points from target back to start, so the Translate below negates it.
@@ -478,8 +478,8 @@ public class csMoveObj_4 : MonoBehaviour
     {
         angle_y = this_pos.eulerAngles.y;
         float size = this_pos.localScale.x;
-        float pos_x = -Mathf.Cos(0.017453292f * angle_y) * move_distance * size;
-        float pos_z = Mathf.Sin(0.017453292f * angle_y) * move_distance * size;
+        float pos_x = -Mathf.Cos(Mathf.Deg2Rad * angle_y) * move_distance * size;
+        float pos_z = Mathf.Sin(Mathf.Deg2Rad * angle_y) * move_distance * size;
         target_a = this_pos.position;
         target_b = new Vector3(target_a.x + pos_x, target_a.y, target_a.z + pos_z);
 
@@ -620,8 +620,8 @@ public class csMoveObj_5 : MonoBehaviour
         
         angle_y = transform.eulerAngles.y;
         float size = this_pos.localScale.x;
-        float pos_x = -Mathf.Cos(0.017453292f * angle_y) * move_distance * size;
-        float pos_z = Mathf.Sin(0.017453292f * angle_y) * move_distance * size;
+        float pos_x = -Mathf.Cos(Mathf.Deg2Rad * angle_y) * move_distance * size;
+        float pos_z = Mathf.Sin(Mathf.Deg2Rad * angle_y) * move_distance * size;
         target_a = this_pos.position;
         target_b = new Vector3(target_a.x + pos_x, target_a.y, target_a.z + pos_z);
 
@@ -725,8 +725,8 @@ public class csMoveObj_6 : MonoBehaviour
         
         angle_y = transform.eulerAngles.y;
         float size = this_pos.localScale.x;
-        float pos_x = -Mathf.Cos(0.017453292f * angle_y) * move_distance * size;
-        float pos_z = Mathf.Sin(0.017453292f * angle_y) * move_distance * size;
+        float pos_x = -Mathf.Cos(Mathf.Deg2Rad * angle_y) * move_distance * size;
+        float pos_z = Mathf.Sin(Mathf.Deg2Rad * angle_y) * move_distance * size;
         target_a = this_pos.position;
         target_b = new Vector3(target_a.x + pos_x, target_a.y, target_a.z + pos_z);
        

@@ -154,7 +154,7 @@ public class csObjectBank : MonoBehaviour
         Application.targetFrameRate = csMaster.v_sync;
 
         // -1 is SleepTimeout.NeverSleep, so the screen stays on during play.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         csMaster.Start_Game();
 

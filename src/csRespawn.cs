@@ -38,8 +38,8 @@ public class csRespawn : MonoBehaviour {
 			
 			// Spawn point 2 units from the centre along the direction set by the yaw; at yaw 0
 			// this is 2 units along negative x.
-			float extern_x = -Mathf.Cos(this_angle * 0.0174532923847f) * 2;
-			float extern_z = Mathf.Sin(this_angle * 0.0174532923847f) * 2;
+			float extern_x = -Mathf.Cos(this_angle * Mathf.Deg2Rad) * 2;
+			float extern_z = Mathf.Sin(this_angle * Mathf.Deg2Rad) * 2;
 			
 			Vector3 extern_pos = this_pos.position + new Vector3(extern_x, 0, extern_z);
 			

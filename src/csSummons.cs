@@ -34,8 +34,8 @@ public class csSummons : MonoBehaviour {
 			
 			float this_angle = this_pos.eulerAngles.y;
 			
-			float extern_x = -Mathf.Cos(this_angle * 0.0174532923847f) * 2;
-			float extern_z = Mathf.Sin(this_angle * 0.0174532923847f) * 2;
+			float extern_x = -Mathf.Cos(this_angle * Mathf.Deg2Rad) * 2;
+			float extern_z = Mathf.Sin(this_angle * Mathf.Deg2Rad) * 2;
 			
 			Vector3 extern_pos = this_pos.position + new Vector3(extern_x, 0, extern_z);
 			
