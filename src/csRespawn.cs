@@ -88,7 +88,7 @@ public class csRespawn : MonoBehaviour {
 
 		// Random delay of up to 0.4 seconds so the objects of one fan do not appear all at once.
 		yield return new WaitForSeconds(Random.Range(0.0f, 0.4f));
-		GameObject temp = csObjectBank.World_Obj[csMaster.world_num].eat_3.Dequeue() as GameObject;
+		GameObject temp = csObjectBank.World_Obj[csMaster.world_num].eat_3.Dequeue();
 		temp.transform.rotation = my_rot;
 		temp.transform.position = (Vector3)args[1];
 		temp.transform.localScale = new Vector3(1, 1, 1);
