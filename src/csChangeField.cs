@@ -34,7 +34,7 @@ public class csChangeField : MonoBehaviour
         }
         yield return null;
         
-        int[] temp_0_num = new int[j];
+        int[] near_order = new int[j];
         float[] temp_dis = new float[j];
 
         for (i = 0; i < j; i++)
@@ -50,18 +50,18 @@ public class csChangeField : MonoBehaviour
         {
             float distance_temp = 1000f;
 
-            for (i = 0; i < temp_0_num.Length; i++)
+            for (i = 0; i < near_order.Length; i++)
             {
                 if (distance_temp > temp_dis[i])
                 {
                     distance_temp = temp_dis[i];
-                    temp_0_num[j] = i;
+                    near_order[j] = i;
                 }
             }
-            temp_dis[temp_0_num[j]] = 1000f;
+            temp_dis[near_order[j]] = 1000f;
             j++;
             
-            if (j == temp_0_num.Length)
+            if (j == near_order.Length)
             {
                 break;
             }
@@ -70,22 +70,22 @@ public class csChangeField : MonoBehaviour
         
         // Every replacement goes under the first match's parent.
         Transform parent_obj = temp_obj[0].transform.parent.transform;
-        GameObject temp_temp_obj = null;
+        GameObject swap_obj = null;
         
-        for (i = 0; i < temp_0_num.Length; i++)
+        for (i = 0; i < near_order.Length; i++)
         {
             // Skips pickups already collected, so one swap cannot run twice.
-            if (temp_obj[temp_0_num[i]].activeSelf)
+            if (temp_obj[near_order[i]].activeSelf)
             {
-                temp_obj[temp_0_num[i]].SendMessage("ReturnObject");
+                temp_obj[near_order[i]].SendMessage("ReturnObject");
 
                 // Dequeue throws if pool 10 is empty.
-                temp_temp_obj = csObjectBank.Base_Obj.eat_10.Dequeue();
-                temp_temp_obj.AddComponent<csEatObject>();
-                temp_temp_obj.transform.parent = parent_obj;
-                temp_temp_obj.transform.position = temp_vec_pos[temp_0_num[i]];
-                temp_temp_obj.transform.eulerAngles = Vector3.zero;
-                temp_temp_obj.SetActive(true);
+                swap_obj = csObjectBank.Base_Obj.eat_10.Dequeue();
+                swap_obj.AddComponent<csEatObject>();
+                swap_obj.transform.parent = parent_obj;
+                swap_obj.transform.position = temp_vec_pos[near_order[i]];
+                swap_obj.transform.eulerAngles = Vector3.zero;
+                swap_obj.SetActive(true);
             }
             // One swap per frame makes the change sweep outward from the centre.
             yield return null;
