@@ -12,7 +12,7 @@ public class csMenuBase : MonoBehaviour
 	private ushort		free_timer;
 
 	private Collider	get_water_col;
-	private UISprite	wtaer_marker;
+	private UISprite	water_marker;
 
 	private Texture2D[]	sound_image		= new Texture2D[2];
 	private UITexture	sound_tex;
@@ -32,7 +32,7 @@ public class csMenuBase : MonoBehaviour
 		
 		get_water_col	= this_pos.FindChild("Water_Timer/Get_Button").collider;
 		
-		wtaer_marker	= this_pos.FindChild("Water_Timer/Image_1").GetComponent<UISprite>();
+		water_marker	= this_pos.FindChild("Water_Timer/Image_1").GetComponent<UISprite>();
 
 		Sound_Icon();
 		Active();
@@ -115,11 +115,11 @@ public class csMenuBase : MonoBehaviour
 			
 			timer_text.color		= Color.red;
 			count_text.text			= string.Empty;
-			wtaer_marker.spriteName	= "icon_water_infinity";
+			water_marker.spriteName	= "icon_water_infinity";
 		}
 		else
 		{
-			wtaer_marker.spriteName	= "icon_water";
+			water_marker.spriteName	= "icon_water";
 			count_text.text			= csMaster.PI.water_count.ToString();
 
 			if(csMaster.PI.premium_bronze == 1)

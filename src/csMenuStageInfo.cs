@@ -17,7 +17,7 @@ public class csMenuStageInfo : MonoBehaviour
 
     private UILabel goal_text;
 
-    private UILabel item_decription;
+    private UILabel item_description;
 
     private UILabel[] item_name = new UILabel[4];
 
@@ -59,7 +59,7 @@ public class csMenuStageInfo : MonoBehaviour
         }
 
         {
-            item_decription = this_pos.FindChild("Text_4").GetComponent<UILabel>();
+            item_description = this_pos.FindChild("Text_4").GetComponent<UILabel>();
         }
 
         item_num = 0;
@@ -124,12 +124,12 @@ public class csMenuStageInfo : MonoBehaviour
 
         if (item_num == 0)
         {
-            item_decription.text = string.Empty;
+            item_description.text = string.Empty;
         }
 
         else
         {
-            item_decription.text = csMaster.II[item_num].descrip;
+            item_description.text = csMaster.II[item_num].descrip;
         }
     }
 }
