@@ -185,19 +185,19 @@ public class csMenuStage : MonoBehaviour {
 			ushort cur_pearl_num = 0;
 			for (ushort j=1; j<=15; j++)
 			{
-				ushort temp2 = (ushort)(j+(i-1)*15);
-				if (csMaster.SI[temp2].clear_ok == 1)
+				ushort stage_idx = (ushort)(j+(i-1)*15);
+				if (csMaster.SI[stage_idx].clear_ok == 1)
 				{
 					cur_pearl_num = (ushort)(cur_pearl_num + 1);
 				}
 			}
 			// A world shows one pearl per 5 cleared stages, up to 3 for all 15.
-			ushort temp3 = (ushort)(cur_pearl_num/5);
-			for (ushort j=1; j<=temp3; j++)
+			ushort world_pearl_num = (ushort)(cur_pearl_num/5);
+			for (ushort j=1; j<=world_pearl_num; j++)
 			{
 				choice_stage_pearl[i,j].color = clear_pearl;
 			}
-			for (ushort j=(ushort)(temp3+1); j<=3; j++)
+			for (ushort j=(ushort)(world_pearl_num+1); j<=3; j++)
 			{
 				choice_stage_pearl[i,j].color = no_clear_pearl;
 			}
@@ -205,43 +205,43 @@ public class csMenuStage : MonoBehaviour {
 
 		bool is_first_erase = false;
 
-		ushort temp4 = (ushort)(15*temp-15);
+		ushort stage_offset = (ushort)(15*temp-15);
 		for (ushort i=1; i<=15; i++)
 		{
-			ushort temp5 = (ushort)(i+temp4);
-			if (csMaster.SI[temp5].open_ok == 1)
+			ushort stage_idx = (ushort)(i+stage_offset);
+			if (csMaster.SI[stage_idx].open_ok == 1)
 			{
-				if (csMaster.SI[temp5].clear_ok == 1)
+				if (csMaster.SI[stage_idx].clear_ok == 1)
 				{
 					stage_button_col[i].enabled = true;
-					stage_button[i].num = temp5;
-					for (ushort j=1; j<=csMaster.SI[temp5].pearl_count; j++)
+					stage_button[i].num = stage_idx;
+					for (ushort j=1; j<=csMaster.SI[stage_idx].pearl_count; j++)
 					{
 						pearl_image[i,j].color = clear_pearl;
 					}
-					for (ushort j=(ushort)(csMaster.SI[temp5].pearl_count+1); j<=3; j++)
+					for (ushort j=(ushort)(csMaster.SI[stage_idx].pearl_count+1); j<=3; j++)
 					{
 						pearl_image[i,j].color = no_clear_pearl;
 					}
 					lock_image[i].enabled = false;
-					stage_num[i].text = temp5.ToString();
+					stage_num[i].text = stage_idx.ToString();
 				}
 				else
 				{
 					stage_button_col[i].enabled = true;
-					stage_button[i].num = temp5;
+					stage_button[i].num = stage_idx;
 					for (ushort j=1; j<=3; j++)
 					{
 						pearl_image[i,j].color = no_clear_pearl;
 					}
 					lock_image[i].enabled = false;
-					stage_num[i].text = temp5.ToString();
+					stage_num[i].text = stage_idx.ToString();
 				}
 			}
 			else
 			{
 				stage_button_col[i].enabled = false;
-				stage_button[i].num = temp5;
+				stage_button[i].num = stage_idx;
 				for (ushort j=1; j<=3; j++)
 				{
 					pearl_image[i,j].color = no_clear_pearl;
@@ -254,11 +254,11 @@ public class csMenuStage : MonoBehaviour {
 			// purchase.
 			if (!is_first_erase)
 			{
-				if (csMaster.SI[temp5].open_ok == 0)
+				if (csMaster.SI[stage_idx].open_ok == 0)
 				{
 					is_first_erase = true;
 					stage_button_col[i].enabled = true;
-					stage_button[i].num = temp5;
+					stage_button[i].num = stage_idx;
 					for (ushort j=1; j<=3; j++)
 					{
 						pearl_image[i,j].color = no_clear_pearl;
@@ -270,12 +270,12 @@ public class csMenuStage : MonoBehaviour {
 		}
 
 		// Total pearls over all 60 stages for the header label.
-		ushort temp6 = 0;
+		ushort total_pearl_num = 0;
 		for (ushort i=1; i<=60; i++)
 		{
-			temp6 = (ushort)(temp6 + csMaster.SI[i].pearl_count);
+			total_pearl_num = (ushort)(total_pearl_num + csMaster.SI[i].pearl_count);
 		}
-		stage_pearl_count.text = temp6.ToString();
+		stage_pearl_count.text = total_pearl_num.ToString();
 
 		for (ushort i=1; i<=4; i++)
 		{
