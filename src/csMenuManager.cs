@@ -198,8 +198,7 @@ public class csMenuManager : MonoBehaviour {
 		// Scales the NGUI manual height to the screen aspect on an 850 wide base, e.g. 1920x1080
 		// gives ceil(1080/1920*850) = 479.
 		int height = Mathf.CeilToInt(((float)csMaster.resolution_height / (float)csMaster.resolution_width) * 850);
-		UIRoot this_manual = this_pos.GetComponent<UIRoot>();
-		this_manual.manualHeight = height;
+		this_pos.GetComponent<UIRoot>().manualHeight = height;
 
 	}
 

@@ -81,8 +81,7 @@ public class csStartManager : MonoBehaviour
 
         // Keeps the UI 850 units wide: at 1280x720 the height is ceil(720/1280*850) = 479.
         int manualHeight = Mathf.CeilToInt((float)csMaster.resolution_height / (float)csMaster.resolution_width * 850);
-        UIRoot force = temp.GetComponent<UIRoot>();
-        force.manualHeight = manualHeight;
+        temp.GetComponent<UIRoot>().manualHeight = manualHeight;
 
         csMaster.stage_result_info.clear_ok = 1;
         csMaster.first_start = false;
