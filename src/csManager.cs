@@ -473,31 +473,31 @@ public class csManager : MonoBehaviour
 				this_map_length_1 = 150;
 			}
 		}
-		ushort temp_size = 0;
+		ushort section_center_z = 0;
 		if(level)
 		{
 
 			// Places the section centre half a length past the current end. With up 50 and a
 			// length of 100, the centre is at 100. The ushort cast truncates fractions.
-			temp_size =(ushort)( this_map_up_pos_z + this_map_length_0 * 0.5f);
+			section_center_z =(ushort)( this_map_up_pos_z + this_map_length_0 * 0.5f);
 		}
 		else
 		{
-			temp_size = (ushort)( this_map_up_pos_z + this_map_length_0 + this_map_length_1 * 0.5f);
+			section_center_z = (ushort)( this_map_up_pos_z + this_map_length_0 + this_map_length_1 * 0.5f);
 		}
 		
 		if(level)
 		{
 			//실제 사용할 부분으로 이동
 			next_level_0 = temp.Dequeue();
-			next_level_0.transform.position = new Vector3(0, 0, temp_size);
+			next_level_0.transform.position = new Vector3(0, 0, section_center_z);
 			//순차적으로 돌기 때문에 식별하기 쉽게 이름을 부름.
 			next_level_0.name = "Next_0";
 			
 			// The level prefab is parented to the section, so it comes back with it when the
 			// section is recycled.
 			GameObject bar = Instantiate(level_obj,
-				                         new Vector3(0, 0, temp_size),
+				                         new Vector3(0, 0, section_center_z),
 				                         this_pos.rotation) as GameObject;
 			bar.transform.parent = next_level_0.transform;
 			bar.name = "Level";
@@ -505,11 +505,11 @@ public class csManager : MonoBehaviour
 		else
 		{
 			next_level_1 = temp.Dequeue();
-			next_level_1.transform.position = new Vector3(0, 0, temp_size);
+			next_level_1.transform.position = new Vector3(0, 0, section_center_z);
 			next_level_1.name = "Next_1";
 			
 			GameObject bar = Instantiate(level_obj,
-				                         new Vector3(0, 0, temp_size),
+				                         new Vector3(0, 0, section_center_z),
 				                         this_pos.rotation) as GameObject;
 			bar.transform.parent = next_level_1.transform;
 			bar.name = "Level";
