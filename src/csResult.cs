@@ -11,7 +11,7 @@ public class csResult : MonoBehaviour {
 	public static Transform this_pos;
 	private GameObject result_obj;
 	private GameObject result_obj_move;
-	private GameObject result_paid_obj;
+	private GameObject result_slide_in_obj;
 	/// <summary>
 	/// state_num: 1 slide-in, 2 teardown, 3 or 5 show result, 8 start Money_Exp, 10 stop it, 0
 	/// idle.
@@ -54,7 +54,7 @@ public class csResult : MonoBehaviour {
 		
 		result_obj = this_pos.FindChild("Camera/Fixed_Anchor/Result_Panel_1").gameObject;
 		result_obj_move = this_pos.FindChild("Camera/Fixed_Anchor/Result_Panel_0").gameObject;
-		result_paid_obj = this_pos.FindChild("Camera/Fixed_Anchor/Result_Pade_In").gameObject;
+		result_slide_in_obj = this_pos.FindChild("Camera/Fixed_Anchor/Result_Pade_In").gameObject;
 		
 		// Slots 1..3 are used; index 0 of pearl_sprite and eff_pos is never filled.
 		for (ushort i=1; i<=3; i++) {
@@ -88,7 +88,7 @@ public class csResult : MonoBehaviour {
 		
 		result_obj.SetActive(false);
 		result_obj_move.SetActive(false);
-		result_paid_obj.SetActive(false);
+		result_slide_in_obj.SetActive(false);
 		
 		this_obj_panel.enabled = false;
 		
@@ -135,7 +135,7 @@ public class csResult : MonoBehaviour {
 		case 1:
 			timer += csObjectBank.time_delta_time;
 			// Slides from x=-1900 to 0 over 1 s; at timer 0.5 x is -950.
-			result_paid_obj.transform.localPosition = new Vector3(-1900 + timer*1900,0,0);
+			result_slide_in_obj.transform.localPosition = new Vector3(-1900 + timer*1900,0,0);
 			if (timer < 0.2f) {
 				csAudioController.Alram_Control(false);
 			}
@@ -247,7 +247,7 @@ public class csResult : MonoBehaviour {
 				this_obj_panel.enabled = true;
 				
 				result_obj_move.SetActive(true);
-				result_paid_obj.SetActive(true);
+				result_slide_in_obj.SetActive(true);
 				
 				timer = 0;
 				state_num = 1;
@@ -273,7 +273,7 @@ public class csResult : MonoBehaviour {
 			this_obj_panel.enabled = true;
 			
 			result_obj_move.SetActive(true);
-			result_paid_obj.SetActive(true);
+			result_slide_in_obj.SetActive(true);
 			
 			timer = 0;
 			state_num = 1;
@@ -347,7 +347,7 @@ public class csResult : MonoBehaviour {
 		this_obj_panel.enabled = true;
 		
 		result_obj_move.SetActive(true);
-		result_paid_obj.SetActive(true);
+		result_slide_in_obj.SetActive(true);
 		
 		timer = 0;
 		state_num = 1;
