@@ -201,14 +201,14 @@ public class csPlayerSize : MonoBehaviour
 		
 			// Yaw is sampled before and after this frame's turn; the spin speeds up by 0.3
 			// whenever that gap is zero or negative.
-			float tempers_y = transform.eulerAngles.y-60;
+			float yaw_before_minus_60 = transform.eulerAngles.y-60;
 
 			player_size_timer += csObjectBank.time_delta_time;
 			this_pos.eulerAngles += new Vector3(0,rotate_speed*30,0);
 			
-			float tempers = transform.eulerAngles.y;
+			float yaw_after = transform.eulerAngles.y;
 
-			if(tempers-tempers_y <= 0)
+			if(yaw_after-yaw_before_minus_60 <= 0)
 			{
 				rotate_speed += 0.3f;
 			}
@@ -270,8 +270,7 @@ public class csPlayerSize : MonoBehaviour
 		float eat_ok_size = 1.2f/character_size;
 		eat_ok_pos.localScale = new Vector3(eat_ok_size,eat_ok_size,eat_ok_size);
 		
-		float shadow_pos_temp = -1.9f/character_size;
-		shadow_pos.localPosition = new Vector3(0,shadow_pos_temp,0);
+		shadow_pos.localPosition = new Vector3(0,-1.9f/character_size,0);
 		
 		// Shadow widens by a tenth per level, e.g. level 5 gives 1.5; z stays 1 so it is only
 		// flattened.
