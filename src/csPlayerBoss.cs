@@ -172,8 +172,8 @@ public class csPlayerBoss : MonoBehaviour {
 
 		Vector3 dir_pos = (target_vec_pos - this_vec_pos).normalized;
 		// Atan of x/z yields the yaw toward the target only while the target lies ahead in +z.
-		float arc_pos = ((180f / Mathf.PI) * Mathf.Atan(dir_pos.x / dir_pos.z));
-		this_pos.eulerAngles = new Vector3(0f, arc_pos, 0f);
+		float target_yaw = ((180f / Mathf.PI) * Mathf.Atan(dir_pos.x / dir_pos.z));
+		this_pos.eulerAngles = new Vector3(0f, target_yaw, 0f);
 
 		move_item_cannon_obj.transform.position = new Vector3(0f, -7f, temp_pos + 5.1f);
 		move_item_cannon_obj.SetActive(true);
@@ -189,8 +189,8 @@ public class csPlayerBoss : MonoBehaviour {
 		shadow_obj.SetActive(false);
 
 		Vector3 dir_pos = (target_vec_pos - this_vec_pos).normalized;
-		float arc_pos = ((180f / Mathf.PI) * Mathf.Atan(dir_pos.x / dir_pos.z));
-		this_pos.eulerAngles = new Vector3(0f, arc_pos, 0f);
+		float target_yaw = ((180f / Mathf.PI) * Mathf.Atan(dir_pos.x / dir_pos.z));
+		this_pos.eulerAngles = new Vector3(0f, target_yaw, 0f);
 
 		move_item_cannon_obj.transform.position = new Vector3(0f, -7f, temp_pos + 5.1f);
 		move_item_cannon_obj.SetActive(true);
