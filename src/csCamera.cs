@@ -14,7 +14,7 @@ public class csCamera : MonoBehaviour
 	
 	private Vector3 this_vec_pos;
 	private Vector3 target_vec_pos;
-	private Vector3 camera_vec_pos;
+	private Vector3 player_offset;
 	
 	private Animation camera_ani;
 	private Transform this_pos;
@@ -57,17 +57,17 @@ public class csCamera : MonoBehaviour
 		//평상 시
 		case 0:
 			//플레이어와 카메라의 현재 위치 간에 거리 체크
-			camera_vec_pos = csObjectBank.player_boss_pos.position - this_pos.position;
+			player_offset = csObjectBank.player_boss_pos.position - this_pos.position;
 			
 			//카메라에서 정상 거리 시 플레이어의 좌우 이동
-			if(camera_vec_pos.x > camera_pos_x_max)
+			if(player_offset.x > camera_pos_x_max)
 			{
 				// Dead zone of camera_pos_x_max. With the player at x=20 and the camera at x=0,
 				// the target is 20-14=6. The camera only moves sideways once the player leaves the
 				// band.
 				move_smooth_x = csObjectBank.player_boss_pos.position.x - camera_pos_x_max;
 			}
-			else if(camera_vec_pos.x < -camera_pos_x_max)
+			else if(player_offset.x < -camera_pos_x_max)
 			{
 				move_smooth_x = csObjectBank.player_boss_pos.position.x + camera_pos_x_max;
 			}
@@ -79,7 +79,7 @@ public class csCamera : MonoBehaviour
 
 			//카메라의 z축 설정
 			//카메라가 설정 값보다 앞에 있을 때 카메라 지속 이동
-			if(camera_vec_pos.z > camera_pos_z_max)
+			if(player_offset.z > camera_pos_z_max)
 			{
 				// The player is more than 22 ahead, so keep the camera 22 behind. A player at
 				// z=130 gives a target of 108.
@@ -92,7 +92,7 @@ public class csCamera : MonoBehaviour
 			{
 				// Past the stage limit, the camera moves again only when the gap drops below
 				// 22-8=14. Otherwise move_smooth_z keeps its value from the last frame.
-				if(camera_vec_pos.z < camera_pos_z_max - camera_pos_z_moving)
+				if(player_offset.z < camera_pos_z_max - camera_pos_z_moving)
 				{
 					// This holds the camera 14 units behind the player while the player lags.
 					move_smooth_z = csObjectBank.player_boss_pos.position.z - (camera_pos_z_max - camera_pos_z_moving);
