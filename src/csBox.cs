@@ -92,35 +92,35 @@ public class csBox : MonoBehaviour
 		// others with chance 11 in 25, 20 or 15 by tier.
 		for (int i = 1; i < 13; i++)
 		{
-			int random_temp_3 = 0;
-			int random_temp_4 = 0;
+			int spawn_roll = 0;
+			int kind_roll = 0;
 
 			if (box_type == 0)
 			{
-				random_temp_3 = Random.Range(0, 25);
-				random_temp_4 = Random.Range(1, 5);
+				spawn_roll = Random.Range(0, 25);
+				kind_roll = Random.Range(1, 5);
 			}	
 			
 			else if (box_type == 1)
 			{
-				random_temp_3 = Random.Range(0, 20);
-				random_temp_4 = Random.Range(2, 6);
+				spawn_roll = Random.Range(0, 20);
+				kind_roll = Random.Range(2, 6);
 			}
 			
 			// A plain if rather than else if; the result is the same because box_type has one
 			// value.
 			if (box_type == 2)
 			{
-				random_temp_3 = Random.Range(0, 15);
-				random_temp_4 = Random.Range(3, 7);
+				spawn_roll = Random.Range(0, 15);
+				kind_roll = Random.Range(3, 7);
 			}
 			
-			if (random_temp_3 <= 10 || i == 1)
+			if (spawn_roll <= 10 || i == 1)
 			{
 				GameObject temp  = Instantiate(csObjectBank.in_game_gizmos, temp_pos_0 + csObjectBank.box_object_pos[0],  this_pos.rotation) as GameObject;
 				// Codes 21 to 26 pick a collectible kind in csBoxGen; higher tiers give higher
 				// codes, for example gold gives 23 to 26.
-				temp.SendMessage("Instant", message(random_temp_4 + 20, temp_pos_0 + csObjectBank.box_object_pos[i], this_pos.parent.gameObject.transform));
+				temp.SendMessage("Instant", message(kind_roll + 20, temp_pos_0 + csObjectBank.box_object_pos[i], this_pos.parent.gameObject.transform));
 			}
 			yield return null;
 		}
@@ -129,11 +129,11 @@ public class csBox : MonoBehaviour
 		
 		// Extra item chance: silver 4 in 10 (1 to 4), gold 7 in 10 (1 to 8 except 7); codes 41 to
 		// 48.
-		int random_temp_0 = Random.Range(0, 10);
+		int item_roll = Random.Range(0, 10);
 		
 		if (box_type == 1)
 		{
-			if (random_temp_0 >= 1 && random_temp_0 <= 4)
+			if (item_roll >= 1 && item_roll <= 4)
 			{
 				box_item_gen = true;
 			}
@@ -141,7 +141,7 @@ public class csBox : MonoBehaviour
 		
 		else if (box_type == 2)
 		{
-			if (random_temp_0 >= 1 && random_temp_0 <= 8 && random_temp_0 != 7)
+			if (item_roll >= 1 && item_roll <= 8 && item_roll != 7)
 			{
 				box_item_gen = true;
 			}
@@ -153,7 +153,7 @@ public class csBox : MonoBehaviour
 										   this_pos.rotation) as GameObject;
 					
 			temp.transform.parent = this_pos.parent.gameObject.transform;
-			temp.SendMessage("Instant", message(random_temp_0 + 40, temp_pos_0 + csObjectBank.box_object_pos[0], this_pos.parent.gameObject.transform));
+			temp.SendMessage("Instant", message(item_roll + 40, temp_pos_0 + csObjectBank.box_object_pos[0], this_pos.parent.gameObject.transform));
 		}
 		yield return null;
 		

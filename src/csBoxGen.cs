@@ -40,9 +40,9 @@ public class csBoxGen : MonoBehaviour
 			obj_move.position = Vector3.Slerp(start_vec_pos, end_vec_pos, move_time);
 			
 			// Height arc peaks near Pos_y 0.25 and is clamped to 0 once it goes negative.
-			float tempP = -15.9f * Pos_y * Pos_y + 8.0f * Pos_y;
+			float arc_height = -15.9f * Pos_y * Pos_y + 8.0f * Pos_y;
 			
-			obj_move.position += new Vector3(0.0f, tempP * 5.0f, 0.0f);
+			obj_move.position += new Vector3(0.0f, arc_height * 5.0f, 0.0f);
 			
 			if (obj_move.position.y < 0)
 			{
@@ -59,7 +59,7 @@ public class csBoxGen : MonoBehaviour
 		end_vec_pos = (Vector3) args[1];
 		
 		int temp = (int) args[0];
-		int temp_0 = temp;
+		int code_group = temp;
 		
 		GameObject temp_obj = null;
 		
@@ -69,15 +69,15 @@ public class csBoxGen : MonoBehaviour
 		// nothing.
 		if (temp > 20 && temp <= 40)
 		{
-			temp_0 = 1;
+			code_group = 1;
 		}
 		
 		else if (temp > 40 && temp <= 60)
 		{
-			temp_0 = 2;
+			code_group = 2;
 		}
 		
-		switch(temp_0)
+		switch(code_group)
 		{
 			case 1:
 				if (temp == 21)
