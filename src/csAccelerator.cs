@@ -73,23 +73,23 @@ public class csAccelerator : MonoBehaviour
 		{
 			float angle_y = -this_pos.localEulerAngles.y;
 			Vector3 temp_pos = csObjectBank.player_boss_pos.position - this_pos.position;					
-			// angle is the player's signed sideways offset from the pad's centre line, measured
+			// side_offset is the player's signed sideways offset from the pad's centre line, measured
 			// across its facing.
-			float angle = temp_pos.x * Mathf.Cos(Mathf.Deg2Rad * angle_y) + temp_pos.z * Mathf.Sin(Mathf.Deg2Rad * angle_y);
+			float side_offset = temp_pos.x * Mathf.Cos(Mathf.Deg2Rad * angle_y) + temp_pos.z * Mathf.Sin(Mathf.Deg2Rad * angle_y);
 			
 			// Within 0.3 units the ball is set straight to forward times 100; from 0.3 to 3 units
 			// it is pushed at 45 degrees back toward the line.
-			if(Mathf.Abs(angle) <= 0.3f)
+			if(Mathf.Abs(side_offset) <= 0.3f)
 				csObjectBank.player_boss_pos.rigidbody.velocity = this_pos.forward * accel_speed;
-			else if(Mathf.Abs(angle) > 0.3f && Mathf.Abs(angle)< 3)
+			else if(Mathf.Abs(side_offset) > 0.3f && Mathf.Abs(side_offset)< 3)
 			{
 				Vector3 addForce=Vector3.zero;
 				
-				if (angle> 0.3f)
+				if (side_offset> 0.3f)
 				{
 					addForce = new Vector3(-Mathf.Cos(Mathf.Deg2Rad * (-angle_y + 45)), 0, Mathf.Sin(Mathf.Deg2Rad * (-angle_y + 45)));
 				}
-				else if(angle< 0.3f)
+				else if(side_offset< 0.3f)
 				{
 					addForce = new Vector3(Mathf.Cos(Mathf.Deg2Rad * (-angle_y - 45)), 0, -Mathf.Sin(Mathf.Deg2Rad * (-angle_y - 45)));
 				}
@@ -100,7 +100,7 @@ public class csAccelerator : MonoBehaviour
 
 				csObjectBank.player_boss_pos.rigidbody.AddForce(addForce * accel_speed*3);
 			}
-			else if(Mathf.Abs(angle) >= 3)
+			else if(Mathf.Abs(side_offset) >= 3)
 			{
 				// Leaving the 3-unit band ends boosting, but the active renderer stays until
 				// OnTriggerExit.
