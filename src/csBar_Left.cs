@@ -106,13 +106,13 @@ public class csBar_Left : MonoBehaviour
 		{
 			// Impact speed is truncated to whole units; above 30 through 50 gives a small effect,
 			// 51 to 55 medium, above 55 large.
-			ushort graph = (ushort) colsn.relativeVelocity.magnitude;
+			ushort impact_speed = (ushort) colsn.relativeVelocity.magnitude;
 			
 			if (colsn.contacts.Length > 0)
 			{
 				ContactPoint contact = colsn.contacts[0];
 				
-				if(graph > 30 && graph <= 50)
+				if(impact_speed > 30 && impact_speed <= 50)
 				{
 					Instantiate(csBundleDate.Effect[1], 
 									contact.point, this_pos.rotation);
@@ -120,7 +120,7 @@ public class csBar_Left : MonoBehaviour
 					csAudioController.Voice_Control("hellolapiki_voc_pang001");
 				}
 				
-				else if(graph > 50 && graph <= 55)
+				else if(impact_speed > 50 && impact_speed <= 55)
 				{
 					Instantiate(csBundleDate.Effect[2], 
 									contact.point, this_pos.rotation);
@@ -134,7 +134,7 @@ public class csBar_Left : MonoBehaviour
 					}
 				}
 				
-				else if(graph > 55)
+				else if(impact_speed > 55)
 				{
 					Instantiate(csBundleDate.Effect[3], 
 									contact.point, this_pos.rotation);

@@ -104,7 +104,7 @@ public class csBar_Right : MonoBehaviour
 		{
 			// The cast drops the fraction, so a speed of 50.9 counts as 50 and falls in the
 			// weakest band.
-			ushort graph = (ushort) colsn.relativeVelocity.magnitude;
+			ushort impact_speed = (ushort) colsn.relativeVelocity.magnitude;
 
 			if (colsn.contacts.Length > 0)
 			{
@@ -112,7 +112,7 @@ public class csBar_Right : MonoBehaviour
 				// no effect.
 				ContactPoint contact = colsn.contacts[0];
 					
-				if(graph > 30 && graph <= 50)
+				if(impact_speed > 30 && impact_speed <= 50)
 				{
 					Instantiate(csBundleDate.Effect[1], 
 									contact.point, this_pos.rotation);
@@ -120,7 +120,7 @@ public class csBar_Right : MonoBehaviour
 					csAudioController.Voice_Control("hellolapiki_voc_pang001");
 				}
 				
-				else if(graph > 50 && graph <= 55)
+				else if(impact_speed > 50 && impact_speed <= 55)
 				{
 					Instantiate(csBundleDate.Effect[2], 
 									contact.point, this_pos.rotation);
@@ -134,7 +134,7 @@ public class csBar_Right : MonoBehaviour
 					}
 				}
 				
-				else if(graph > 55)
+				else if(impact_speed > 55)
 				{
 					Instantiate(csBundleDate.Effect[3], 
 									contact.point, this_pos.rotation);
