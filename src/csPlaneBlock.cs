@@ -5,13 +5,13 @@ using UnityEngine;
 /// </summary>
 public class csPlaneBlock : MonoBehaviour
 {
-	private GameObject this_pos;
+	private GameObject this_obj;
 
 	private int accel_speed = 60;
 	
 	private void Awake()
 	{
-		this_pos = gameObject;
+		this_obj = gameObject;
 	}
 
 	private void OnCollisionEnter(Collision colsn)
@@ -27,7 +27,7 @@ public class csPlaneBlock : MonoBehaviour
 
 	private void ReturnObject ()
 	{
-		csObjectBank.Base_Obj.plane_block.Enqueue(this_pos);
-		this_pos.SetActive(false);
+		csObjectBank.Base_Obj.plane_block.Enqueue(this_obj);
+		this_obj.SetActive(false);
 	}
 }
