@@ -61,11 +61,11 @@ public class csCannon : MonoBehaviour {
 		if (suction_active)
 		{
 			float dis = Vector3.Distance(this_pos.position, csObjectBank.player_boss_pos.position);
-			Vector3 nor = this_pos.position - csObjectBank.player_boss_pos.position;
+			Vector3 offset = this_pos.position - csObjectBank.player_boss_pos.position;
 
 			if (dis > 0.1f)
 			{
-				csObjectBank.player_boss_pos.GetComponent<Rigidbody>().velocity = nor * 20f;
+				csObjectBank.player_boss_pos.GetComponent<Rigidbody>().velocity = offset * 20f;
 			}
 		}
 	}

@@ -166,11 +166,11 @@ public class csCannonMapDown : MonoBehaviour {
 		csObjectBank.player_boss_pos.GetComponent<Rigidbody>().isKinematic = false;
 		csObjectBank.player_boss_pos.GetComponent<Collider>().enabled = true;
 
-		float pl_angles = barrel_pos.eulerAngles.y;
+		float barrel_angle_y = barrel_pos.eulerAngles.y;
 		// The launch uses (tan(yaw), 0, 1), so the forward speed is always cannon_power. For
 		// example a 30-degree yaw gives x about 0.577 * 100. The sideways part grows without limit
 		// near 90 degrees, but the swing band keeps the yaw at or under 60.
-		csObjectBank.player_boss_pos.GetComponent<Rigidbody>().velocity = new Vector3(Mathf.Tan(Mathf.Deg2Rad * pl_angles), 0f, 1f) * cannon_power;
+		csObjectBank.player_boss_pos.GetComponent<Rigidbody>().velocity = new Vector3(Mathf.Tan(Mathf.Deg2Rad * barrel_angle_y), 0f, 1f) * cannon_power;
 
 		csObjectBank.manager_pos.SendMessage("Cannon_Active");
 		

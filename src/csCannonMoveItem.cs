@@ -161,9 +161,9 @@ public class csCannonMoveItem : MonoBehaviour {
 		csObjectBank.player_boss_pos.GetComponent<Rigidbody>().isKinematic = false;
 		csObjectBank.player_boss_pos.GetComponent<Collider>().enabled = true;
 
-		float pl_angles = barrel_pos.eulerAngles.y;
+		float barrel_angle_y = barrel_pos.eulerAngles.y;
 		// The launch never stops the Manager, unlike csCannonMapDown.Fire.
-		csObjectBank.player_boss_pos.GetComponent<Rigidbody>().velocity = new Vector3(Mathf.Tan(Mathf.Deg2Rad * pl_angles), 0f, 1f) * cannon_power;
+		csObjectBank.player_boss_pos.GetComponent<Rigidbody>().velocity = new Vector3(Mathf.Tan(Mathf.Deg2Rad * barrel_angle_y), 0f, 1f) * cannon_power;
 		
 		Quaternion roatation = Quaternion.Euler(0f, barrel_pos.eulerAngles.y, 0f);
 		Instantiate(csBundleDate.Effect[6], eff_pos.position, roatation);
