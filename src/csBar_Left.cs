@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class csBar_Left : MonoBehaviour
 {
-	private bool	bar_active = false;
+	private bool	bar_at_rest = false;
 	
 	/// <summary>
 	/// Very stiff spring with low damping gives a fast swing; these are copied into spring once in
@@ -54,24 +54,24 @@ public class csBar_Left : MonoBehaviour
 	
 	void Update()
 	{
-		// bar_active records that the flipper is at rest, so the spring is reassigned only when
+		// bar_at_rest records that the flipper is at rest, so the spring is reassigned only when
 		// the touch state flips.
-		if (bar_active)
+		if (bar_at_rest)
 		{
 			if (csTouch.left_bar_active)
 			{
 				spring.targetPosition = -30;
 				hingeJoint.spring = spring;
-				bar_active = false;
+				bar_at_rest = false;
 			}
 		}
-		if (!bar_active)
+		if (!bar_at_rest)
 		{
 			if (!csTouch.left_bar_active)
 			{
 				spring.targetPosition = 30;
 				hingeJoint.spring = spring;
-				bar_active = true;
+				bar_at_rest = true;
 			}		
 		}
 	}

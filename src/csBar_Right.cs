@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class csBar_Right : MonoBehaviour
 {
-	private bool		bar_active = false;
+	private bool		bar_at_rest = false;
 	
 	private int			swing_speed = 7000;
 	private int 		back_speed = 25;
@@ -54,22 +54,22 @@ public class csBar_Right : MonoBehaviour
 	{
 		// Edge detection: the spring is reassigned only when the touch state differs from the
 		// recorded rest state.
-		if (bar_active)
+		if (bar_at_rest)
 		{
 			if (csTouch.right_bar_active)
 			{
 				spring.targetPosition = 30;
 				hingeJoint.spring = spring;
-				bar_active = false;
+				bar_at_rest = false;
 			}
 		}
-		if (!bar_active)
+		if (!bar_at_rest)
 		{
 			if (!csTouch.right_bar_active)
 			{
 				spring.targetPosition = -30;
 				hingeJoint.spring = spring;
-				bar_active = true;
+				bar_at_rest = true;
 			}		
 		}
 	}
