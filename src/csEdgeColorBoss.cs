@@ -9,7 +9,7 @@ public class csEdgeColorBoss : MonoBehaviour
 	bool edge_active;
 	
 	bool edge_fever_active;
-	bool edge_fever_80_over;
+	bool edge_fever_fade_out;
 
 	public float color_r;
 	public float color_g;
@@ -46,7 +46,7 @@ public class csEdgeColorBoss : MonoBehaviour
 		
 		timer = 1;
 		
-		edge_fever_80_over = false;
+		edge_fever_fade_out = false;
 		edge_fever_active = false;
 		
 		edge_fever_obj.SetActive(false);
@@ -94,7 +94,7 @@ public class csEdgeColorBoss : MonoBehaviour
 			}
 		}
 		
-		if(edge_fever_80_over)
+		if(edge_fever_fade_out)
 		{
 			// After fever ends the glow fades from alpha 1 over one second, then hides and resets
 			// the timer for next time.
@@ -112,7 +112,7 @@ public class csEdgeColorBoss : MonoBehaviour
 			
 			if(timer < 0)
 			{
-				edge_fever_80_over = false;
+				edge_fever_fade_out = false;
 				
 				timer = 1;
 				
@@ -191,7 +191,7 @@ public class csEdgeColorBoss : MonoBehaviour
 
 			edge_fever_active = false;
 			// Hands over to the fade-out in Update rather than hiding at once.
-			edge_fever_80_over = true;
+			edge_fever_fade_out = true;
 			
 			break;
 		}
