@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class csBlindBoss : MonoBehaviour
 {
-	bool blind_active;
+	bool use_first_set;
 	float timer_0;
 	float timer_1;
 
@@ -17,7 +17,7 @@ public class csBlindBoss : MonoBehaviour
 
 	void Start_Game ()
 	{
-		blind_active = true;
+		use_first_set = true;
 		timer_0 = 0;
 		timer_1 = 0;
 		
@@ -142,17 +142,17 @@ public class csBlindBoss : MonoBehaviour
 	void Blind_Active ()
 	{
 		// Alternates between the two sets on every call.
-		if(blind_active)
+		if(use_first_set)
 		{
 			timer_0 = 1.4f;
-			blind_active = false;
+			use_first_set = false;
 			
 			StartCoroutine("Sprite_Active",true);
 		}
 		else
 		{
 			timer_1 = 1.4f;
-			blind_active = true;
+			use_first_set = true;
 			
 			StartCoroutine("Sprite_Active",false);
 		}
@@ -160,23 +160,23 @@ public class csBlindBoss : MonoBehaviour
 	
 	IEnumerator Sprite_Active(bool temp)
 	{
-		ushort stop_num_0 = 0;
-		ushort stop_num_1 = 0;
+		ushort first_num = 0;
+		ushort end_num = 0;
 		
 		if(temp)
 		{
-			stop_num_0 = 0;
-			stop_num_1 = 4;
+			first_num = 0;
+			end_num = 4;
 		}
 		else
 		{
-			stop_num_0 = 4;
-			stop_num_1 = 8;
+			first_num = 4;
+			end_num = 8;
 		}
 		
 		// Shows one splat per frame with a random position and size; Random.Range with ints
 		// excludes the upper bound, so x spans -6..6 and scale 12..17.
-		for(ushort i=stop_num_0; i<stop_num_1; ++i)
+		for(ushort i=first_num; i<end_num; ++i)
 		{
 			blind_screen_pos[i].localPosition = new Vector3(Random.Range(-6,7),Random.Range(-10,11),blind_screen_pos[i].localPosition.z);
 			blind_screen_pos[i].localScale = new Vector3(Random.Range(12,18),Random.Range(12,18),1f);
