@@ -139,7 +139,7 @@ public class csButtonBoss : MonoBehaviour
 		}
 	}
 	
-	IEnumerator Touch_Active (int num_temp)
+	IEnumerator Touch_Active (int blink_count)
 	{
 		/// タッチ！
 		button_touch_0.localPosition = Vector3.zero;
@@ -150,7 +150,7 @@ public class csButtonBoss : MonoBehaviour
 		
 		ushort count = 0;
 		
-		while(count < num_temp)
+		while(count < blink_count)
 		{
 			button_touch_0.localPosition = Vector3.zero;
 			button_touch_1.localPosition = noview_vec_pos;
