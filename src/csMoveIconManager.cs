@@ -11,7 +11,7 @@ public class csMoveIconManager : MonoBehaviour {
 	
 	private Transform this_pos;
 	
-	private Animation fever_pos;
+	private Animation fever_ani;
 	private Renderer clear_ren;
 	private Renderer ready_ren;
 	private Renderer go_ren;
@@ -44,7 +44,7 @@ public class csMoveIconManager : MonoBehaviour {
 	void Awake () {
 		this_pos = this.transform;
 		
-		fever_pos = this_pos.FindChild("Camera/MoveText_Boss/MoveText_Sub_Fever").GetComponent<Animation>();
+		fever_ani = this_pos.FindChild("Camera/MoveText_Boss/MoveText_Sub_Fever").GetComponent<Animation>();
 		clear_ren = this_pos.FindChild("Camera/MoveText_Boss/MoveText_Sub_Fever/Clear").renderer;
 		
 		ready_ren = this_pos.FindChild("Camera/MoveText_Boss/MoveText_Sub_Ready/Ready").renderer;
@@ -135,7 +135,7 @@ public class csMoveIconManager : MonoBehaviour {
 	}
 	
 	private void Fever_Text () {
-		fever_pos.Play();
+		fever_ani.Play();
 		// Fever text only plays the animation; the timed hide just turns off the Clear renderer,
 		// which Clear_Text enables.
 		Invoke("Fever_Text_End", 2.0f);
@@ -147,7 +147,7 @@ public class csMoveIconManager : MonoBehaviour {
 	
 	private void Clear_Text () {
 		clear_ren.enabled = true;
-		fever_pos.Play();
+		fever_ani.Play();
 		Invoke("Fever_Text_End", 2.0f);
 	}
 	
