@@ -94,11 +94,11 @@ public class csSwitchZone_2_Boss : MonoBehaviour {
 		}
 	}
 	
-	void Off_Manager(GameObject temp_1)	// When Exit Zone
+	void Off_Manager(GameObject button_obj)	// When Exit Zone
 	{
 		for(int i=0; i<3; i++)
 		{
-			if(switch_zone[i] == temp_1)
+			if(switch_zone[i] == button_obj)
 			{
 				switch_zone[i] = null;
 				active_num--;
