@@ -55,7 +55,7 @@ public class csHideButtonBoss : MonoBehaviour
 		
 		// Both children are moved up to the grandparent first, so DestroyImmediate on this object
 		// does not take them with it.
-		hide_button.transform.parent = this_pos.parent.transform.transform;
+		hide_button.transform.parent = this_pos.parent.transform;
 		hide_object.transform.parent = this_pos.parent.transform;
 		
 		hide_object.gameObject.SetActive(false);
