@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 12: field objects taken from their pools, touched by the player as the engine's physics would hand it over, and returned.</summary>
+/// <summary>Field objects taken from their pools, touched by the player as the engine's physics would hand it over, and returned.</summary>
 public class FieldObjectTests
 {
 	// The game scene of stage 1 and the Level that csManager put under its first map.

@@ -33,7 +33,7 @@ static class GameScenePlay
 	public static bool Lit(string path) { return Play.Find(path).renderer.enabled; }
 }
 
-/// <summary>Job 10: csObjectBank, csManager, csPlayerStart, csPlayerDummy, csCamera, csEventManager, csMoveIconManager set the game scene up.</summary>
+/// <summary>csObjectBank, csManager, csPlayerStart, csPlayerDummy, csCamera, csEventManager, csMoveIconManager set the game scene up.</summary>
 public class GameSceneSetUpTests
 {
 	[Fact]
@@ -91,7 +91,7 @@ public class GameSceneSetUpTests
 	}
 }
 
-/// <summary>Job 11: csTouch, csButtonMessage, csTestMove, csBar_Left/Right, csAccelLeft/Right (issue 4).</summary>
+/// <summary>csTouch, csButtonMessage, csTestMove, csBar_Left/Right, csAccelLeft/Right.</summary>
 public class FlipperTests
 {
 	// A flipper as a level prefab holds it: placed in the running scene, it registers itself in Awake.
@@ -205,7 +205,7 @@ public class FlipperTests
 	}
 }
 
-/// <summary>Job 13: csTimerManager and the Sub_UI scripts: clock, score, pop-ups, bonus, fever, texts, prompts, edges (issue 5).</summary>
+/// <summary>csTimerManager and the Sub_UI scripts: clock, score, pop-ups, bonus, fever, texts, prompts, edges.</summary>
 public class InGameDisplayTests
 {
 	[Fact]
@@ -312,7 +312,7 @@ public class InGameDisplayTests
 	}
 }
 
-/// <summary>Job 14: the stage ends by time over (one continue offer) or Stage_Over, into the result and back to the menu (issue 5).</summary>
+/// <summary>The stage ends by time over (one continue offer) or Stage_Over, into the result and back to the menu.</summary>
 public class StageEndTests
 {
 	const string Result = U + "Result_Panel_0/Result/Stage_Boss/";
@@ -385,7 +385,7 @@ public class StageEndTests
 	}
 }
 
-/// <summary>Job 15: pause by Escape or leaving the app, resume, exit, and the emergency escape with its counter.</summary>
+/// <summary>Pause by Escape or leaving the app, resume, exit, and the emergency escape with its counter.</summary>
 public class PauseTests
 {
 	const string Resume = U + "Panel/Resume", Buttons = Resume + "/Button_Set/";
@@ -452,7 +452,7 @@ public class PauseTests
 	}
 }
 
-/// <summary>Job 16: csConsole's log window and csFPS.</summary>
+/// <summary>csConsole's log window and csFPS.</summary>
 public class DebugOverlayTests
 {
 	[Fact]

@@ -50,7 +50,7 @@ static class MenuSetUp
 	public static readonly Color Gold = new Color(1.0f, 0.8f, 0.0f, 1.0f);
 }
 
-/// <summary>Jobs 1, 3 and 4: the title (csStartManager, csBundleDate, csAudioController), the menu bar (csMenuBase, csMenuManager) and the main screen (csMenuMain).</summary>
+/// <summary>The title (csStartManager, csBundleDate, csAudioController), the menu bar (csMenuBase, csMenuManager) and the main screen (csMenuMain).</summary>
 public class TitleAndMenuBarTests
 {
 	static void Clear_Statics() {
@@ -270,7 +270,7 @@ public class TitleAndMenuBarTests
 	}
 }
 
-/// <summary>Jobs 5 and 6: stage select (csMenuStage, csMenuStagePop, csMenuManager's Stage_Get and World_Get) and stage info with items (csMenuStageInfo, csMenuManager.Item).</summary>
+/// <summary>Stage select (csMenuStage, csMenuStagePop, csMenuManager's Stage_Get and World_Get) and stage info with items (csMenuStageInfo, csMenuManager.Item).</summary>
 public class StageSelectTests
 {
 	static bool Locked(int button) { return U.Get<UISprite>(U.S + "Stage_" + button + "/Lock_Image").enabled; }

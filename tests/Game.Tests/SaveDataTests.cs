@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 2: csMaster.Key_Gen and Player_Load make or read the save; water refills by half hours; Free_Save writes it back.</summary>
+/// <summary>csMaster.Key_Gen and Player_Load make or read the save; water refills by half hours; Free_Save writes it back.</summary>
 public class SaveDataTests
 {
 	static void Load() {

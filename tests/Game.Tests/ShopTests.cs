@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 7: the character pages, buying a character with coins or the coin shortage pop-up, choosing an owned one.</summary>
+/// <summary>The character pages, buying a character with coins or the coin shortage pop-up, choosing an owned one.</summary>
 public class CharacterShopTests
 {
 	const string M = "Menu/Main_Camera/Fixed_Anchor/Main_Panel/", C = M + "Character/";
@@ -88,7 +88,7 @@ public class CharacterShopTests
 	}
 }
 
-/// <summary>Job 8 and issue 6: the opening offers, premium tiers and the continue through Send_Bill, BillingSystem and the billing SDK, and the SDK's menu calls.</summary>
+/// <summary>The opening offers, premium tiers and the continue through Send_Bill, BillingSystem and the billing SDK, and the SDK's menu calls.</summary>
 public class OfferTests
 {
 	const string M = "Menu/Main_Camera/Fixed_Anchor/Main_Panel/", P = Play.Pop_Path;
@@ -243,7 +243,7 @@ public class OfferTests
 	}
 }
 
-/// <summary>Job 9: Game_Start loads Main_Game with water or a free window, else the water shortage pop-up; csMaster.Start_Game spends water and applies the skill and the bought items.</summary>
+/// <summary>Game_Start loads Main_Game with water or a free window, else the water shortage pop-up; csMaster.Start_Game spends water and applies the skill and the bought items.</summary>
 public class StageStartTests
 {
 	const string M = "Menu/Main_Camera/Fixed_Anchor/Main_Panel/", C = M + "Character/", S = Play.Stage_Path;
