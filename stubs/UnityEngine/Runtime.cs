@@ -223,8 +223,7 @@ namespace UnityEngine
 				MethodInfo[] candidates = Methods(mb.GetType(), name);
 				if (candidates.Length == 0) continue;
 				any = true;
-				object r = CallWith(mb, name, value, out _);
-				if (r is IEnumerator e) Start(mb, e, name);
+				if (CallWith(mb, name, value, out _) is IEnumerator e) Start(mb, e, name);
 			}
 			return any;
 		}

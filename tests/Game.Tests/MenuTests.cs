@@ -368,8 +368,7 @@ public class StageSelectTests
 		Assert.False(Play.Shown(U.P + "World_Get"));
 		Assert.Equal("0", Coins());
 		Assert.False(U.Get<UISprite>(U.S + "Stage_Button_4/Image_4").enabled);
-		csMaster.Player_Info saved = U.Saved();
-		Assert.Equal(0u, saved.coin_count);
+		Assert.Equal(0u, U.Saved().coin_count);
 		Assert.Equal(1, csMaster.SI[46].open_ok);
 
 		U.Tap(U.S + "Stage_Button_4");
