@@ -10,7 +10,7 @@ public class csAudioController : MonoBehaviour
     public static GameObject Bgm_Object;
 
     public static GameObject Game_Bgm;
-    public static GameObject Alram_Bgm;
+    public static GameObject Alarm_Bgm;
 
     /// <summary>
     /// Keyed by clip name and filled lazily on first play; the entries are never removed.
@@ -29,7 +29,7 @@ public class csAudioController : MonoBehaviour
         csAudioController.this_pos = audio_gen_pos;
 
         csAudioController.Game_Bgm = null;
-        csAudioController.Alram_Bgm = null;
+        csAudioController.Alarm_Bgm = null;
 
         csAudioController.Volume_Control(1);
     }
@@ -83,36 +83,36 @@ public class csAudioController : MonoBehaviour
         }
     }
 
-    public static void Alram_Control(bool alram_active)
+    public static void Alarm_Control(bool alarm_active)
     {
         // When the music setting is off this method does nothing, so an alarm that is already
         // playing is not paused here.
         if (PlayerPrefs.GetInt("Bgm_On") == 1)
         {
-            if (alram_active)
+            if (alarm_active)
             {
-                if (csAudioController.Alram_Bgm == null)
+                if (csAudioController.Alarm_Bgm == null)
                 {					
-                    csAudioController.Alram_Bgm = Instantiate(Bgm_Object, this_pos.position, this_pos.rotation) as GameObject;
-                    csAudioController.Alram_Bgm.transform.parent = this_pos;
+                    csAudioController.Alarm_Bgm = Instantiate(Bgm_Object, this_pos.position, this_pos.rotation) as GameObject;
+                    csAudioController.Alarm_Bgm.transform.parent = this_pos;
 
 
-                    Alram_Bgm.audio.clip = csBundleDate.BGM_Clip["hellolapiki_bgm_timealarmbgm001"];
-                    Alram_Bgm.audio.Play();
+                    Alarm_Bgm.audio.clip = csBundleDate.BGM_Clip["hellolapiki_bgm_timealarmbgm001"];
+                    Alarm_Bgm.audio.Play();
                     // loop is set after Play; the source still loops because the flag is read
                     // while it plays.
-                    Alram_Bgm.audio.loop = true;
+                    Alarm_Bgm.audio.loop = true;
                 }
                 else
                 {
-                    csAudioController.Alram_Bgm.audio.Play();
+                    csAudioController.Alarm_Bgm.audio.Play();
                 }
             }
             else
             {
-                if (csAudioController.Alram_Bgm != null)
+                if (csAudioController.Alarm_Bgm != null)
                 {
-                    csAudioController.Alram_Bgm.audio.Pause();
+                    csAudioController.Alarm_Bgm.audio.Pause();
                 }
             }
         }

@@ -68,7 +68,7 @@ public class csBlind : MonoBehaviour
 			// skill UI is shown.
 			if (csMaster.CB_no_blind == 0)
 			{
-				if (!csMaster.SCB_bline_imu)
+				if (!csMaster.SCB_blind_imu)
 				{
 					StartCoroutine("Switch_Obj");
 				}

@@ -85,7 +85,7 @@ public class csButtonBoss : MonoBehaviour
 			button_touch_0.localPosition = noview_vec_pos;
 			button_touch_1.localPosition = noview_vec_pos;
 			
-			Button_Smail_Nomal(true);
+			Button_Small_Normal(true);
 			
 			main_left_col.enabled = true;
 			main_right_col.enabled = true;
@@ -100,7 +100,7 @@ public class csButtonBoss : MonoBehaviour
 			button_touch_0.localPosition = noview_vec_pos;
 			button_touch_1.localPosition = noview_vec_pos;
 			
-			Button_Smail_Nomal(false);
+			Button_Small_Normal(false);
 
 			// Modes 2 and 4 differ only in blink count: 4 or 13 cycles of 0.3 s, after a 0.5 s
 			// opening hold.
@@ -116,7 +116,7 @@ public class csButtonBoss : MonoBehaviour
 			button_touch_0.localPosition = noview_vec_pos;
 			button_touch_1.localPosition = noview_vec_pos;
 			
-			Button_Smail_Nomal(true);
+			Button_Small_Normal(true);
 			
 			fever_left_col.enabled = true;
 			fever_right_col.enabled = true;
@@ -131,7 +131,7 @@ public class csButtonBoss : MonoBehaviour
 			button_touch_0.localPosition = noview_vec_pos;
 			button_touch_1.localPosition = noview_vec_pos;
 			
-			Button_Smail_Nomal(false);
+			Button_Small_Normal(false);
 
 			StartCoroutine("Touch_Active",13);
 		
@@ -175,7 +175,7 @@ public class csButtonBoss : MonoBehaviour
 	/// true selects the smaller back buttons (scale 4) set wider apart; false, the larger ones
 	/// (scale 6) nearer the centre.
 	/// </summary>
-	void Button_Smail_Nomal (bool temp_bool)
+	void Button_Small_Normal (bool temp_bool)
 	{
 		if(temp_bool)
 		{

@@ -11,7 +11,7 @@ public class csCannon : MonoBehaviour {
 	private bool return_cannon_1;
 	private bool return_cannon_2;
 	private bool cannon_active;
-	private bool aroow_dir_left;
+	private bool arrow_dir_left;
 
 	private float angle;
 	private float arrow_speed;
@@ -112,11 +112,11 @@ public class csCannon : MonoBehaviour {
 		
 		if (Random.Range(0, 2) == 0)
 		{
-			aroow_dir_left = true;
+			arrow_dir_left = true;
 		}
 		else
 		{
-			aroow_dir_left = false;
+			arrow_dir_left = false;
 		}
 
 		cannon_active = true;
@@ -166,7 +166,7 @@ public class csCannon : MonoBehaviour {
 					arrow_obj.SetActive(true);
 				}
 
-				if (aroow_dir_left)
+				if (arrow_dir_left)
 				{
 					angle = -60f;
 					// The swing turns back inside a 30-degree band past max_angle, so with
@@ -175,16 +175,16 @@ public class csCannon : MonoBehaviour {
 					if (barrel_angle_y <= 360 - max_angle && barrel_angle_y >= 360 - max_angle - 30)
 					{
 						arrow_speed += 0.5f;
-						aroow_dir_left = false;
+						arrow_dir_left = false;
 					}
 				}
-				else if (!aroow_dir_left)
+				else if (!arrow_dir_left)
 				{
 					angle = 60f;
 					if (barrel_angle_y >= max_angle && barrel_angle_y <= max_angle + 30)
 					{
 						arrow_speed += 0.5f;
-						aroow_dir_left = true;
+						arrow_dir_left = true;
 					}
 				}
 
@@ -266,8 +266,8 @@ public class csCannon : MonoBehaviour {
 		// The launch follows the barrel's full forward vector at cannon_power units per second.
 		csObjectBank.player_boss_pos.GetComponent<Rigidbody>().velocity = barrel_pos.forward.normalized * cannon_power;
 
-		Quaternion roatation = Quaternion.Euler(0f, barrel_pos.eulerAngles.y, 0f);
-		Instantiate(csBundleDate.Effect[6], eff_pos.position, roatation);
+		Quaternion rotation = Quaternion.Euler(0f, barrel_pos.eulerAngles.y, 0f);
+		Instantiate(csBundleDate.Effect[6], eff_pos.position, rotation);
 
 		csAudioController.Effect_Control("hellolapiki_eff_firelapiki001");
 		csAudioController.Voice_Control("hellolapiki_voc_fire001");

@@ -8,7 +8,7 @@ using System.Collections;
 public class csCannonMapDown : MonoBehaviour {
 
 	private bool cannon_active;
-	private bool aroow_dir_left;
+	private bool arrow_dir_left;
 
 	private float angle;
 	private float arrow_speed;
@@ -54,11 +54,11 @@ public class csCannonMapDown : MonoBehaviour {
 
 		if (Random.Range(0, 2) == 0)
 		{
-			aroow_dir_left = true;
+			arrow_dir_left = true;
 		}
 		else
 		{
-			aroow_dir_left = false;
+			arrow_dir_left = false;
 		}
 
 		cannon_active = true;
@@ -120,22 +120,22 @@ public class csCannonMapDown : MonoBehaviour {
 					arrow_obj.SetActive(true);
 				}
 				
-				if (aroow_dir_left)
+				if (arrow_dir_left)
 				{
 					angle = -60f;
 					if (barrel_angle_y <= 360 - max_angle && barrel_angle_y >= 360 - max_angle - 30)
 					{
 						arrow_speed += 0.5f;
-						aroow_dir_left = false;
+						arrow_dir_left = false;
 					}
 				}
-				else if (!aroow_dir_left)
+				else if (!arrow_dir_left)
 				{
 					angle = 60f;
 					if (barrel_angle_y >= max_angle && barrel_angle_y <= max_angle + 30)
 					{
 						arrow_speed += 0.5f;
-						aroow_dir_left = true;
+						arrow_dir_left = true;
 					}
 				}
 				
@@ -174,8 +174,8 @@ public class csCannonMapDown : MonoBehaviour {
 
 		csObjectBank.manager_pos.SendMessage("Cannon_Active");
 		
-		Quaternion roatation = Quaternion.Euler(0f, barrel_pos.eulerAngles.y, 0f);
-		Instantiate(csBundleDate.Effect[6], eff_pos.position, roatation);
+		Quaternion rotation = Quaternion.Euler(0f, barrel_pos.eulerAngles.y, 0f);
+		Instantiate(csBundleDate.Effect[6], eff_pos.position, rotation);
 
 		csObjectBank.sub_ui_pos.SendMessage("Button_Active", 1);
 		

@@ -8,7 +8,7 @@ using System.Collections;
 public class csCannonMoveItem : MonoBehaviour {
 
 	private bool cannon_active;
-	private bool aroow_dir_left;
+	private bool arrow_dir_left;
 
 	private float angle;
 	private float arrow_speed;
@@ -48,11 +48,11 @@ public class csCannonMoveItem : MonoBehaviour {
 		
 		if (Random.Range(0, 2) == 0)
 		{
-			aroow_dir_left = true;
+			arrow_dir_left = true;
 		}
 		else
 		{
-			aroow_dir_left = false;
+			arrow_dir_left = false;
 		}
 		
 		cannon_active = true;
@@ -109,7 +109,7 @@ public class csCannonMoveItem : MonoBehaviour {
 					arrow_obj.SetActive(true);
 				}
 				
-				if (aroow_dir_left)
+				if (arrow_dir_left)
 				{
 					angle = -60f;
 					if (barrel_pos.eulerAngles.y <= 360 - max_angle)
@@ -117,11 +117,11 @@ public class csCannonMoveItem : MonoBehaviour {
 						if (barrel_pos.eulerAngles.y >= 360 - max_angle - 30)
 						{
 							arrow_speed += 0.5f;
-							aroow_dir_left = false;
+							arrow_dir_left = false;
 						}
 					}
 				}
-				else if (!aroow_dir_left)
+				else if (!arrow_dir_left)
 				{
 					angle = 60f;
 					if (barrel_pos.eulerAngles.y >= max_angle)
@@ -129,7 +129,7 @@ public class csCannonMoveItem : MonoBehaviour {
 						if (barrel_pos.eulerAngles.y <= max_angle + 30)
 						{
 							arrow_speed += 0.5f;
-							aroow_dir_left = true;
+							arrow_dir_left = true;
 						}
 					}
 				}
@@ -165,8 +165,8 @@ public class csCannonMoveItem : MonoBehaviour {
 		// The launch never stops the Manager, unlike csCannonMapDown.Fire.
 		csObjectBank.player_boss_pos.GetComponent<Rigidbody>().velocity = new Vector3(Mathf.Tan(Mathf.Deg2Rad * barrel_angle_y), 0f, 1f) * cannon_power;
 		
-		Quaternion roatation = Quaternion.Euler(0f, barrel_pos.eulerAngles.y, 0f);
-		Instantiate(csBundleDate.Effect[6], eff_pos.position, roatation);
+		Quaternion rotation = Quaternion.Euler(0f, barrel_pos.eulerAngles.y, 0f);
+		Instantiate(csBundleDate.Effect[6], eff_pos.position, rotation);
 
 		csObjectBank.sub_ui_pos.SendMessage("Button_Active", 1);
 		

@@ -102,7 +102,7 @@ public class csEventManager : MonoBehaviour
 	void RePlayLapiki()
 	{
 		csAudioController.Volume_Control(1.0f);
-		csAudioController.Alram_Control(false);
+		csAudioController.Alarm_Control(false);
 		
 		// Time scale must be 1 before the coroutine starts, otherwise waits scaled by time would
 		// stall while paused.

@@ -25,7 +25,7 @@ public class csGlowIconMove : MonoBehaviour
 	
 	private Vector3 start_direction;
 	private Vector3 direction;
-	private Vector3 move_dirention;
+	private Vector3 move_direction;
 	
 	private string target_name;
 	
@@ -68,13 +68,13 @@ public class csGlowIconMove : MonoBehaviour
 			direction = (end_pos.position - this_pos.position).normalized;
 			
 			// Blends from a random start heading toward the target so the icon flies in a curve.
-			move_dirention = Vector3.Lerp(start_direction, direction, timer);
+			move_direction = Vector3.Lerp(start_direction, direction, timer);
 			
 			// Speed scales with the remaining distance plus 10, so the icon slows near the target
 			// but never stops.
 			distance = (Vector3.Distance(end_pos.position, this_pos.position) + 10) * csObjectBank.time_delta_time;
 			
-			this_pos.Translate(move_dirention * distance);
+			this_pos.Translate(move_direction * distance);
 		}
 	} //持續移動
 	

@@ -93,12 +93,12 @@ public class csInGameIcon : MonoBehaviour
 		switch (temp)
 		{
 			case 1:
-				icon_text.Text = csMainGameLocal.magentic_item_text;
+				icon_text.Text = csMainGameLocal.magnetic_item_text;
 				icon_text.FontColorTop = icon_color[0, 0];
 				icon_text.FontColorBottom = icon_color[0, 1];
 				break;
 			case 2:
-				icon_text.Text = csMainGameLocal.magentic_item_text;
+				icon_text.Text = csMainGameLocal.magnetic_item_text;
 				icon_text.FontColorTop = icon_color[0, 0];
 				icon_text.FontColorBottom = icon_color[0, 1];
 				break;

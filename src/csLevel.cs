@@ -6,18 +6,18 @@ using System.Collections;
 /// </summary>
 public class csLevel : MonoBehaviour
 {
-	void ReturnObject(ushort retuns_speed)
+	void ReturnObject(ushort return_speed)
 	{
-		// retuns_speed sets both the start delay and how many children are returned each frame.
-		StartCoroutine("Destoryer",retuns_speed);
+		// return_speed sets both the start delay and how many children are returned each frame.
+		StartCoroutine("Destoryer",return_speed);
 	}
 
-	IEnumerator Destoryer(ushort retuns_speed)
+	IEnumerator Destoryer(ushort return_speed)
 	{
 		Transform this_pos = transform;
 
-		// For example, retuns_speed 3 waits 0.9 seconds before returning starts.
-		yield return new WaitForSeconds(retuns_speed*0.3f);
+		// For example, return_speed 3 waits 0.9 seconds before returning starts.
+		yield return new WaitForSeconds(return_speed*0.3f);
 
 		int len = this_pos.childCount;
 		// The array has one slot more than needed; the last slot is never filled.
@@ -41,7 +41,7 @@ public class csLevel : MonoBehaviour
 		{
 			yield return null;
 
-			for(ushort i =0; i < retuns_speed; i++)
+			for(ushort i =0; i < return_speed; i++)
 			{
 				// Children are returned from last to first; once all are done each frame does
 				// nothing.

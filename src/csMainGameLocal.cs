@@ -8,10 +8,10 @@ public class csMainGameLocal : MonoBehaviour
 	public static string heart_text;
 	public static string black_text;
 	
-	public static string magentic_item_text;
+	public static string magnetic_item_text;
 	public static string heart_item_text;
 	public static string fever_item_text;
-	public static string roket_item_text;
+	public static string rocket_item_text;
 	public static string bomb_item_text;
 	public static string change_item_text;
 	
@@ -35,7 +35,7 @@ public class csMainGameLocal : MonoBehaviour
 		touch_text = "点击！";
 		score_text = "得分地带";
 		black_text = "黑洞";
-		magentic_item_text = "磁吸效应！";
+		magnetic_item_text = "磁吸效应！";
 		bomb_item_text = "炸弹的影响！";
 		change_item_text = "珠宝效果！";
 		

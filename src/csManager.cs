@@ -8,14 +8,14 @@ using System.Collections;
 /// </summary>
 public class csManager : MonoBehaviour
 {
-	#region Foolean
+	#region Boolean
 	//Manager 스크립트 On-Off
 	private bool manager_active;
 	private bool map_gen_checker;
 	private bool cannon_checker;
 	private bool down_map_checker;
 	private bool next_map_checker;
-	#endregion Foolean
+	#endregion Boolean
 	
 	#region ushort
 	//Manager 스크립트 등록 시점에 플레이어가 바라보는 시선 이동
@@ -151,7 +151,7 @@ public class csManager : MonoBehaviour
 					csObjectBank.sub_ui_pos.SendMessage("Active_Skill",21);
 				}
 				//배설 관련 대포 낙하 데미지 경감
-				else if(csMaster.SCB_posion_defence <= 0)
+				else if(csMaster.SCB_poison_defence <= 0)
 				{	
 					//배설물 구름
 					csObjectBank.player_boss_pos.SendMessage("Dead_Penalty");
@@ -165,7 +165,7 @@ public class csManager : MonoBehaviour
 				{
 					// A stored defence absorbs this one hit and is used up. The penalty messages
 					// are skipped.
-					csMaster.SCB_posion_defence = 0;
+					csMaster.SCB_poison_defence = 0;
 				}
 				
 				Active_Cannon();

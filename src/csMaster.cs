@@ -812,7 +812,7 @@ public class csMaster : MonoBehaviour {
         get;
         set;
     }
-    public static ushort CB_box_destoryer {
+    public static ushort CB_box_destroyer {
         get;
         set;
     }
@@ -836,11 +836,11 @@ public class csMaster : MonoBehaviour {
         get;
         set;
     }
-    public static bool SCB_bline_imu {
+    public static bool SCB_blind_imu {
         get;
         set;
     }
-    public static ushort SCB_posion_defence {
+    public static ushort SCB_poison_defence {
         get;
         set;
     }
@@ -916,7 +916,7 @@ public class csMaster : MonoBehaviour {
         CB_impact_bonus = 1f;
         CB_size_up_time_bonus = 0;
         CB_no_deadly_penalty = 0;
-        CB_box_destoryer = 0;
+        CB_box_destroyer = 0;
         CB_no_blind = 0;
         CB_time_hole_end_change = 0;
         CB_reducer_time_stop = 0;
@@ -924,8 +924,8 @@ public class csMaster : MonoBehaviour {
         CB_deadly_point_bonus = 0;
         CB_magnetic_bonus = false;
         CB_size_bonus = false;
-        SCB_bline_imu = false;
-        SCB_posion_defence = 0;
+        SCB_blind_imu = false;
+        SCB_poison_defence = 0;
         if (CI[character_num].skill_type != 0) {
             switch (CI[character_num].skill_type) {
                 case 4:
@@ -960,7 +960,7 @@ public class csMaster : MonoBehaviour {
                 case 23:
                     break;
                 case 31:
-                    CB_box_destoryer = 100;
+                    CB_box_destroyer = 100;
                     break;
                 case 32:
                     CB_no_blind = 100;
@@ -991,11 +991,11 @@ public class csMaster : MonoBehaviour {
                 switch (i) {//Skill Buy Check
                     case 1:
                         Debug.Log("Item:1");
-                        SCB_posion_defence = 1;
+                        SCB_poison_defence = 1;
                         break;
                     case 2:
                         Debug.Log("Item:2");
-                        SCB_bline_imu = true;
+                        SCB_blind_imu = true;
                         break;
                     case 3:
                         Debug.Log("Item:3");
@@ -1192,7 +1192,7 @@ public class csMaster : MonoBehaviour {
         if (CB_no_deadly_penalty > 0) {
             CB_no_deadly_penalty--;
         }
-        else if(CB_no_deadly_penalty <= 0 && SCB_posion_defence <= 0){
+        else if(CB_no_deadly_penalty <= 0 && SCB_poison_defence <= 0){
             if (level > level_min) {
                 level--;
             }

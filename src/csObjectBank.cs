@@ -99,7 +99,7 @@ public class csObjectBank : MonoBehaviour
     public static Transform main_camera_pos;
     public static Transform event_player_boss_pos;
     public static Transform event_camera_pos;
-    public static Transform resutl_player_boss_pos;
+    public static Transform result_player_boss_pos;
 
     public static Transform trash;
     public static Transform obj_re;
@@ -178,7 +178,7 @@ public class csObjectBank : MonoBehaviour
         main_camera_pos = GameObject.Find("Main_Camera").transform;
         event_player_boss_pos = GameObject.Find("Event_Player_Boss").transform;
         event_camera_pos = GameObject.Find("Event_Camera").transform;
-        resutl_player_boss_pos = GameObject.Find("Result_Player_Boss").transform;
+        result_player_boss_pos = GameObject.Find("Result_Player_Boss").transform;
 
         trash = GameObject.Find("Trash").transform;
         obj_re = GameObject.Find("Object_ReCycle").transform;

@@ -58,7 +58,7 @@ public class csPlayerEffect : MonoBehaviour {
 		} else if (colsn.collider.CompareTag ("BOX_OBJECT")) {
 			// Without the box-destroyer bonus, opening depends on the box type read from name
 			// index 5.
-			if (csMaster.CB_box_destoryer == 0) {
+			if (csMaster.CB_box_destroyer == 0) {
 				if (csMaster.Box_Open_Ok(int.Parse(colsn.collider.name.Substring(5, 1)))) {
 					colsn.collider.SendMessage("Destroy_Box");
 					csAudioController.Effect_Control("hellolapiki_eff_boxopen001");

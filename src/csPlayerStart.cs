@@ -60,6 +60,6 @@ public class csPlayerStart : MonoBehaviour
 		// rear_acc_obj is passed as it stands, in the fourth slot, so receivers see the same
 		// five-slot layout.
 		csObjectBank.event_player_boss_pos.SendMessage("Start_Game",message(body_obj,head_obj,rear_obj,rear_acc_obj,rear_eff_obj));
-		csObjectBank.resutl_player_boss_pos.SendMessage("Start_Game",message(body_obj,head_obj,rear_obj,rear_acc_obj,rear_eff_obj));
+		csObjectBank.result_player_boss_pos.SendMessage("Start_Game",message(body_obj,head_obj,rear_obj,rear_acc_obj,rear_eff_obj));
 	}
 }

@@ -137,7 +137,7 @@ public class csResult : MonoBehaviour {
 			// Slides from x=-1900 to 0 over 1 s; at timer 0.5 x is -950.
 			result_slide_in_obj.transform.localPosition = new Vector3(-1900 + timer*1900,0,0);
 			if (timer < 0.2f) {
-				csAudioController.Alram_Control(false);
+				csAudioController.Alarm_Control(false);
 			}
 			if (timer > 1.0f) {
 				timer = 0;
@@ -176,8 +176,8 @@ public class csResult : MonoBehaviour {
 			
 			result_obj_move.animation.Play("Result_Move");
 			csAudioController.Effect_Control("hellolapiki_eff_resultbgm001");
-			(csObjectBank.resutl_player_boss_pos).animation["Result_Player_Move"].speed = 1.5f;
-			(csObjectBank.resutl_player_boss_pos).animation.Play("Result_Player_Move");
+			(csObjectBank.result_player_boss_pos).animation["Result_Player_Move"].speed = 1.5f;
+			(csObjectBank.result_player_boss_pos).animation.Play("Result_Player_Move");
 			
 			
 			state_num = 8;
@@ -242,7 +242,7 @@ public class csResult : MonoBehaviour {
 				csObjectBank.sub_ui_pos.SendMessage("Button_Active", 1);
 				
 				csAudioController.Music_Control(100);
-				csAudioController.Alram_Control(false);
+				csAudioController.Alarm_Control(false);
 				
 				this_obj_panel.enabled = true;
 				
@@ -268,7 +268,7 @@ public class csResult : MonoBehaviour {
 			}
 			
 			csAudioController.Music_Control(100);
-			csAudioController.Alram_Control(false);
+			csAudioController.Alarm_Control(false);
 			
 			this_obj_panel.enabled = true;
 			
@@ -313,7 +313,7 @@ public class csResult : MonoBehaviour {
 		relay_obj.SetActive(false);
 		
 		csAudioController.Volume_Control(1.0f);
-		csAudioController.Alram_Control(false);
+		csAudioController.Alarm_Control(false);
 		
 		Time.timeScale = 1;
 		
@@ -342,7 +342,7 @@ public class csResult : MonoBehaviour {
 		csAudioController.Effect_Control("hellolapiki_eff_gameover");
 	
 		csAudioController.Music_Control(100);
-		csAudioController.Alram_Control(false);
+		csAudioController.Alarm_Control(false);
 		
 		this_obj_panel.enabled = true;
 		

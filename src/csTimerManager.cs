@@ -41,7 +41,7 @@ public class csTimerManager : MonoBehaviour {
 		// The last 10 seconds: the alarm and the hurry-up voice, once.
 		if (!hurry_up && csMaster.timer <= 10) {
 			hurry_up = true;
-			csAudioController.Alram_Control(true);
+			csAudioController.Alarm_Control(true);
 			csAudioController.Voice_Control("hellolapiki_voc_hurryup001");
 		}
 		

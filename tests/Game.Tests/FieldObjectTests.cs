@@ -184,11 +184,11 @@ public class FieldObjectTests
 			Assert.Equal("Open", silver.transform.Find("m_obj08").animation.playing);
 
 			csMaster.level = 1;
-			csMaster.CB_box_destoryer = 100;
+			csMaster.CB_box_destroyer = 100;
 			Player.SendMessage("OnCollisionEnter", new Collision { collider = gold.collider });
 			Assert.False(gold.collider.enabled);
 			Assert.True(Play.Shown("Sub_UI/Camera/Icon_Boss/Skill_Text"));
-		} finally { csMaster.CB_box_destoryer = 0; }
+		} finally { csMaster.CB_box_destroyer = 0; }
 		Host.Frames(15);
 		Assert.True(food() <= before - 2);
 

@@ -322,7 +322,7 @@ public class StageEndTests
 		Playing();
 		csMaster.timer = 0.5f;
 		Host.Frames(5);
-		Assert.True(csAudioController.Alram_Bgm.audio.isPlaying);
+		Assert.True(csAudioController.Alarm_Bgm.audio.isPlaying);
 		Assert.False(Play.Shown(U + "Panel/Relay"));
 		Host.Frames(15);
 		Assert.True(Play.Shown(U + "Panel/Relay"));
@@ -334,7 +334,7 @@ public class StageEndTests
 		Assert.False(Play.Shown(U + "Panel/Relay"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(csMaster.game_over);
-		Assert.False(csAudioController.Alram_Bgm.audio.isPlaying);
+		Assert.False(csAudioController.Alarm_Bgm.audio.isPlaying);
 		Host.Frames(60);
 		Assert.Equal("任务失败", Play.Text(Result + "Label_Clear"));
 		Assert.Equal("0", Play.Text(Result + "Label_Reward"));

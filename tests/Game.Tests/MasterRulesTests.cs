@@ -33,12 +33,12 @@ public class MasterRulesTests
 		Assert.Equal(0, csMaster.CB_no_deadly_penalty);
 		Assert.Equal(2, csMaster.level);
 
-		csMaster.SCB_posion_defence = 1;
+		csMaster.SCB_poison_defence = 1;
 		csMaster.Dead_Penalty();
 		Assert.Equal(2, csMaster.level);
 		Assert.Equal(timer - 5, csMaster.timer);
 
-		csMaster.SCB_posion_defence = 0;
+		csMaster.SCB_poison_defence = 0;
 		csMaster.level = 1;
 		csMaster.Dead_Penalty();
 		Assert.Equal(1, csMaster.level);

@@ -315,7 +315,7 @@ public class StageStartTests
 		Assert.Equal(1, csMaster.CB_no_deadly_penalty);
 		Assert.Equal(7, csMaster.level_max);
 		Assert.Equal(Stage_1_Time(110) + 15f, csMaster.timer, 3);
-		Assert.Equal(0, csMaster.SCB_posion_defence);
-		Assert.False(csMaster.SCB_bline_imu);
+		Assert.Equal(0, csMaster.SCB_poison_defence);
+		Assert.False(csMaster.SCB_blind_imu);
 	}
 }
