@@ -164,8 +164,8 @@ public class csMoveObj_1 : MonoBehaviour
     {
         angle_y = this_pos.eulerAngles.y;
         float size = this_pos.localScale.x;
-        // 0.017453292 converts degrees to radians. At angle_y 0 with distance 3 and scale 1, pos_x
-        // is -3 and pos_z is 0, so target_b is 3 units toward -x.
+        // At angle_y 0 with distance 3 and scale 1, pos_x is -3 and pos_z is 0, so target_b
+        // is 3 units toward -x.
         float pos_x = -Mathf.Cos(Mathf.Deg2Rad * angle_y) * move_distance * size;
         float pos_z = Mathf.Sin(Mathf.Deg2Rad * angle_y) * move_distance * size;
         target_a = this_pos.position;

@@ -153,7 +153,7 @@ public class csObjectBank : MonoBehaviour
 
         Application.targetFrameRate = csMaster.v_sync;
 
-        // -1 is SleepTimeout.NeverSleep, so the screen stays on during play.
+        // The screen stays on during play.
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         csMaster.Start_Game();
