@@ -326,8 +326,8 @@ public class csMenuManager : MonoBehaviour {
 			{
 				// After the first coin purchase, the 1000 and 5000 offers each have a 5 in 10
 				// chance.
-				int tttttt = Random.Range(1, 11);
-				if (tttttt <= 5)
+				int pack_roll = Random.Range(1, 11);
+				if (pack_roll <= 5)
 				{
 					coin_1000_get.SetActive(true);
 				}
