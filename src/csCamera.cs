@@ -168,7 +168,7 @@ public class csCamera : MonoBehaviour
 			}
 			break;
 		case 5:
-			// Half-second move. State 10 leaves the camera where it stops until Active_Camara
+			// Half-second move. State 10 leaves the camera where it stops until Active_Camera
 			// returns it to following.
 			timer += csObjectBank.time_delta_time * 2;
 			this_pos.position = Vector3.Lerp(this_vec_pos, target_vec_pos, timer);
@@ -189,7 +189,7 @@ public class csCamera : MonoBehaviour
 		//플레이어의 계속 이동 방지.
 		camera_pos_z_limit = temp - 3.9f;
 	}
-	private void Cannaon_Active(ushort temp) {
+	private void Cannon_Active(ushort temp) {
 		
 		timer = 0;
 		this_vec_pos = this_pos.position;
@@ -207,7 +207,7 @@ public class csCamera : MonoBehaviour
 		//이동거리 설정
 		camera_state = 5;
 	}
-	private void Active_Camara() {
+	private void Active_Camera() {
 		
 		camera_state = 0;
 		

@@ -253,7 +253,7 @@ public class csCannon : MonoBehaviour {
 
 	private void Fire ()
 	{
-		csObjectBank.main_camera_pos.SendMessage("Active_Camara");
+		csObjectBank.main_camera_pos.SendMessage("Active_Camera");
 
 		timer = 0f;
 		return_cannon_1 = true;

@@ -9,10 +9,10 @@ public class csLevel : MonoBehaviour
 	void ReturnObject(ushort return_speed)
 	{
 		// return_speed sets both the start delay and how many children are returned each frame.
-		StartCoroutine("Destoryer",return_speed);
+		StartCoroutine("Destroyer",return_speed);
 	}
 
-	IEnumerator Destoryer(ushort return_speed)
+	IEnumerator Destroyer(ushort return_speed)
 	{
 		Transform this_pos = transform;
 

@@ -203,7 +203,7 @@ public class csManager : MonoBehaviour
 	private void Active_Cannon()
 	{
 		//전방에 사용할 대포 위치 조정.
-		csObjectBank.main_camera_pos.SendMessage("Cannaon_Active", this_map_down_pos_z);
+		csObjectBank.main_camera_pos.SendMessage("Cannon_Active", this_map_down_pos_z);
 		// Sits the cannon 5.1 past the current section start, below the track at y=-7.
 		cannon_temp.transform.position = new Vector3(0, -7, this_map_down_pos_z + 5.1f);
 		cannon_temp.transform.rotation = this_pos.rotation;
@@ -530,7 +530,7 @@ public class csManager : MonoBehaviour
 	{
 		cannon_temp.SendMessage("Active_Object", this_map_up_pos_z);
 	}
-	private void Start_Cannone_Active()
+	private void Start_Cannon_Active()
 	{
 		cannon_temp.SendMessage("Active_Object", this_map_down_pos_z);
 	}

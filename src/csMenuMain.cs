@@ -124,6 +124,6 @@ public class csMenuMain : MonoBehaviour
 
 	void Quit ()
 	{
-		stage_obj.SendMessage("Quti");
+		stage_obj.SendMessage("Quit");
 	}
 }

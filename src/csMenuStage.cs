@@ -309,7 +309,7 @@ public class csMenuStage : MonoBehaviour {
 	/// <summary>
 	/// Closes the stage info panel if open, otherwise asks the menu manager for the quit pop-up.
 	/// </summary>
-	void Quti () {
+	void Quit () {
 		if (stage_info_obj.activeSelf)
 		{
 			Close_Info();

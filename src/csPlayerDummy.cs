@@ -97,7 +97,7 @@ public class csPlayerDummy : MonoBehaviour {
 					this_pos.position = new Vector3(0f, -50f, 5.1f);
 					csObjectBank.no_click_col.enabled = false;
 					csObjectBank.main_camera_pos.position = new Vector3(0f, 22f, -4f);
-					csObjectBank.manager_pos.SendMessage("Start_Cannone_Active");
+					csObjectBank.manager_pos.SendMessage("Start_Cannon_Active");
 					// Captures the camera pose at the drop's end as the start of the one-second
 					// blend.
 					camera_vec_pos = csObjectBank.event_camera_pos.position;

@@ -78,19 +78,19 @@ public class csSwitchZone_2_Boss : MonoBehaviour {
 		{
 			csAudioController.Effect_Control("hellolapiki_eff_acceleration002");	// Bonus Score Effect x1
 			csAudioController.Voice_Control("hellolapiki_voc_scorebonus001");		// Bonus Score Voice x1
-			csObjectBank.sub_ui_pos.SendMessage("Bouns_Score", active_num);			// Sub UI Bonus Score Text x1
+			csObjectBank.sub_ui_pos.SendMessage("Bonus_Score", active_num);			// Sub UI Bonus Score Text x1
 		}
 		else if(active_num == 2)
 		{
 			csAudioController.Effect_Control("hellolapiki_eff_acceleration002");	// Bonus Score Effect x2
 			csAudioController.Voice_Control("hellolapiki_voc_scorebonus002");		// Bonus Score Voice x2
-			csObjectBank.sub_ui_pos.SendMessage("Bouns_Score", active_num);			// Sub UI Bonus Score Text x2
+			csObjectBank.sub_ui_pos.SendMessage("Bonus_Score", active_num);			// Sub UI Bonus Score Text x2
 		}
 		else if(active_num == 3)
 		{
 			csAudioController.Effect_Control("hellolapiki_eff_acceleration002");	// Bonus Score Effect x3
 			csAudioController.Voice_Control("hellolapiki_voc_scorebonus003");		// Bonus Score Voice x3
-			csObjectBank.sub_ui_pos.SendMessage("Bouns_Score", active_num);			// Sub UI Bonus Score Text x3
+			csObjectBank.sub_ui_pos.SendMessage("Bonus_Score", active_num);			// Sub UI Bonus Score Text x3
 		}
 	}
 	

@@ -86,7 +86,7 @@ public class csTimerManager : MonoBehaviour {
 		Show_Time();
 	}
 	
-	private void Bouns_Score (int temp) {
+	private void Bonus_Score (int temp) {
 		int bonus = csMaster.Score_Bonus(temp);
 		
 		// Score_Bonus gives 1 when the switches were not lit in order.

@@ -242,11 +242,11 @@ public class InGameDisplayTests
 	public void Switches_hit_in_order_raise_the_score_bonus_and_show_it_and_out_of_order_they_do_not() {
 		Playing();
 		const string bonus = S + "Score_Bonus_Boss/Bonus_Message/Bonus_Text";
-		Sub.SendMessage("Bouns_Score", 2);
+		Sub.SendMessage("Bonus_Score", 2);
 		Assert.Equal(1, csMaster.score_bonus);
 		Assert.False(Lit(bonus));
 		for (int n = 1; n <= 3; n++) {
-			Sub.SendMessage("Bouns_Score", n);
+			Sub.SendMessage("Bonus_Score", n);
 			Assert.Equal(n + 1, csMaster.score_bonus);
 			Assert.Equal("x" + (n + 1), Play.Text(bonus));
 			Assert.True(Lit(bonus));
